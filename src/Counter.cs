@@ -250,7 +250,7 @@ public class Counter {
 	/// <returns>The number format.</returns>
 	/// <param name="num">Number.</param>
 	/// <param name="colorMode">Color mode.</param>
-	public static string BigIntNumberFormat(ScottGarland.BigInteger num, int colorMode) {
+	public static string BigIntNumberFormat(ScottGarland.BigInteger num, int colorMode = 1) {
 		return BigIntNumberFormat( num.ToString(), colorMode );
 	}
 

@@ -119,7 +119,7 @@ public class EventSetting
                 talk = new string[] 
                 {
                     "enemy    ,        ,     , big  , [76470a]ドームを満員にするアーティストになる",
-                    "charlotte, Hohoemi, a40_,normal, [[000000]迷いがないですね",
+                    "charlotte, Hohoemi, a40_,normal, [000000]迷いがないですね",
                     "enemy    ,        ,     ,normal, [76470a]ただ、ギターも弾けないし、ピアノも弾けないから",
                     "enemy    ,        ,     , big  , [76470a]ヴォーカルをやります！！",
                     "charlotte,Nigawarai,a41_, big  , [000000]だから！！",

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using ScottGarland;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 /// <summary>
 /// RaidBossの各SceneのScript用静的クラス

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using RaidBoss;
+using static RaidBoss;
 
 /// <summary>
 /// Static weighted prize tables, one per tier, chosen by how many rolls the player has used in the

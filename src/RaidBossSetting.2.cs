@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using ScottGarland;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 public partial class RaidBossSetting{
 

@@ -2,10 +2,10 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using MiniJSON;
 using ScottGarland;
-using RaidBoss;
+using static RaidBoss;
 
 public partial class RaidBossSetting
 {

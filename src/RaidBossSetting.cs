@@ -1,19 +1,17 @@
 using System;
 using System.Collections.Generic;
-using Cute;
 using UnityEngine;
-using FarmDropType = CutList.SoleType.FarmDrop.Type;
 
 public partial class RaidBossSetting
 {
   /// <summary>
   /// Every server URL below is built from this base, so changing it moves all endpoints together.
   /// </summary>
-  const string BASE_URL = "https://game-server.example/API/";
-  const string MAIN_SERVER_URL = BASE_URL + "base_api/";
-  const string RAIDBOSS_SERVER_URL = BASE_URL + "raidboss_api/";
-  const string RAIDBOSS_RANKING_SERVER_URL = BASE_URL + "raidboss_ranking_api/";
-  const string PRIZE_SERVER_URL = BASE_URL + "prize_api/";
+  static readonly string BASE_URL = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://game-server.example/API/";
+  static readonly string MAIN_SERVER_URL = BASE_URL + "base_api/";
+  static readonly string RAIDBOSS_SERVER_URL = BASE_URL + "raidboss_api/";
+  static readonly string RAIDBOSS_RANKING_SERVER_URL = BASE_URL + "raidboss_ranking_api/";
+  static readonly string PRIZE_SERVER_URL = BASE_URL + "prize_api/";
 
   public static Action ServerErrorAction;
 
@@ -33,7 +31,7 @@ public partial class RaidBossSetting
   static APIHelper.EncQuerySet ADD_RANKING_POINT;
   static APIHelper.EncQuerySet GET_OLD_RANK;
 
-  public static int playerId;
+  public static int playerId = -1;
   public static int campaignStartTime;
   public static int campaignEndTime;
   public static int stamina;

@@ -1,5 +1,5 @@
 using com.dornetro.unityLibraries;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using LSSound = com.dornetro.unityLibraries.LS.Sound;
 using UnityEngine;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using ScottGarland;
-using com.dornetro.unityLibraries.LS.Globals;
+using static com.dornetro.unityLibraries.LS.Globals;
 
 /// <summary>
 /// Static store for player progress. Every field is a keyed saved value fetched by name, so

@@ -1,6 +1,6 @@
 using UnityEngine;
-using com.webclap.unityLibraries;
-using LS = com.webclap.unityLibraries.LS;
+using com.dornetro.unityLibraries;
+using LS = com.dornetro.unityLibraries.LS;
 
 namespace RaidBossBattleScene
 {
@@ -14,14 +14,14 @@ namespace RaidBossBattleScene
 		{
 			// The layout and atlas are registered before RefreshAllLSStatics runs, which follows
 			// both settings initializers.
-			com.webclap.unityLibraries.LS.Set_LS_Layout (GameObject.Find ("Layout_LS"));
-			com.webclap.unityLibraries.LS.Set_LS_AtlasFromHierarchy (GameObject.Find ("Layout_LS").GetComponent<UIAtlas> ());
+			com.dornetro.unityLibraries.LS.Set_LS_Layout (GameObject.Find ("Layout_LS"));
+			com.dornetro.unityLibraries.LS.Set_LS_AtlasFromHierarchy (GameObject.Find ("Layout_LS").GetComponent<UIAtlas> ());
 
 			AppSetting.Initialize ();
 			AdSetting.Initialize ();
 
-			com.webclap.unityLibraries.LS.RefreshAllLSStatics ();
-			webclapUnityPlugin2.setStageSizeFitBaseSize (GameObject.Find ("Camera"));
+			com.dornetro.unityLibraries.LS.RefreshAllLSStatics ();
+			dornetroUnityPlugin2.setStageSizeFitBaseSize (GameObject.Find ("Camera"));
 			LS.Effect.InstantBlackOut ();
 			LS.Control.SetChildrenActive (GameObject.Find ("Camera"), true);
 

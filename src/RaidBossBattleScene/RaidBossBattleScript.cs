@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using net.talvira.cs.game.IndependentModules;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using RaidBossScene;
 
 namespace RaidBossBattleScene

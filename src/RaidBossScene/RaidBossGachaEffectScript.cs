@@ -1,7 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.dornetro.unityLibraries.LS;
-using RaidBoss;
+using static com.dornetro.unityLibraries.LS;
+using static RaidBoss;
+using LS = com.dornetro.unityLibraries.LS;
 
 namespace RaidBossScene
 {
@@ -182,9 +183,9 @@ namespace RaidBossScene
 			float effectSpeed = 0.4f;
 			//コロコロジュワー
 			AnimationController.Add("fujiVibe", 0.6f ,net.talvira.cs.game.IndependentModules.Easing.Linear , effectSpeed , 1,0 
-			                        ,() =>  {Sound.PlaySE("Common/Sound/SE/Gacha/goro03" , 1 , 0.7f);} 
+			                        ,() =>  {LS.Sound.PlaySE("Common/Sound/SE/Gacha/goro03" , 1 , 0.7f);} 
 			                        ,(r) =>  { int p = Random.Range(-10 , 10);int q = Random.Range(-10 , 10);Find("fuji").transform.localPosition = new Vector3(p,70 + q,0);}
-			                        ,() =>  {Find("fuji").transform.localPosition = new Vector3(0,70,0);Sound.StopSE(1);Step3();}
+			                        ,() =>  {Find("fuji").transform.localPosition = new Vector3(0,70,0);LS.Sound.StopSE(1);Step3();}
 			                        );
 		
 		}
@@ -222,7 +223,7 @@ namespace RaidBossScene
 					                   , 0.5f * effectSpeed
 					                   , 0
 					                   , 300
-					                   , () => { Sound.PlaySEAutoChannel("Common/Sound/SE/Gacha/fall04" , 0.3f);}
+					                   , () => { LS.Sound.PlaySEAutoChannel("Common/Sound/SE/Gacha/fall04" , 0.3f);}
 					                   , (v) => { Find("UpTreasure/treasure"+ i_copy).transform.localPosition = new Vector3(0,250+v,0);}
 					                   , () => { FallingTreasure(i_copy); });
 				});
@@ -269,7 +270,7 @@ namespace RaidBossScene
 		                        , 0.5f
 		                        , 0
 		                        , 1
-		                        , () => {Hide(new string[]{"Treasure" + treasureNumber + "/flying"});Show(new string[]{"Treasure" + treasureNumber + "/crater"});Show(new string[]{"Treasure" + treasureNumber + "/Treasure"});Show(new string[]{"Treasure" + treasureNumber + "/umari"});Show(new string[]{"Treasure" + treasureNumber + "/smoke"});Sound.PlaySEAutoChannel("Common/Sound/SE/Gacha/bosu12" , 0.8f);}
+		                        , () => {Hide(new string[]{"Treasure" + treasureNumber + "/flying"});Show(new string[]{"Treasure" + treasureNumber + "/crater"});Show(new string[]{"Treasure" + treasureNumber + "/Treasure"});Show(new string[]{"Treasure" + treasureNumber + "/umari"});Show(new string[]{"Treasure" + treasureNumber + "/smoke"});LS.Sound.PlaySEAutoChannel("Common/Sound/SE/Gacha/bosu12" , 0.8f);}
 		                        , (v) => { Find("Treasure" + treasureNumber + "/smoke").transform.localScale = new Vector3(1 + v, 1 + v, 1 + v);
 				Find("Treasure" + treasureNumber + "/smoke").transform.localPosition=new Vector3(fallPoint[treasureNumber - 1].x, fallPoint[treasureNumber - 1].y -42 - v * 30 , 0);
 				Find("Treasure" + treasureNumber + "/smoke").GetComponent<UISprite>().alpha = 1 - v;
@@ -325,7 +326,7 @@ namespace RaidBossScene
 				                        , net.talvira.cs.game.IndependentModules.Easing.QuadraticInOut
 				                        , 0.2f
 				                        , fallPoint[i_copy - 1].x ,fixX
-				                        , () => { Sound.PlaySE("Common/Sound/SE/Gacha/close07" , 1 , 0.7f);}
+				                        , () => { LS.Sound.PlaySE("Common/Sound/SE/Gacha/close07" , 1 , 0.7f);}
 	                        		, (r) => { Find("Treasure" + i_copy + "/Treasure").transform.localPosition = new Vector3(r,Find("Treasure" + i_copy + "/Treasure").transform.localPosition.y,0);}
 	                        		, () => {}
 				                        );
@@ -423,7 +424,7 @@ namespace RaidBossScene
 			// The start value of 0.00001 rather than 0 keeps the flash from being scaled to
 			// exactly zero on its first frame.
 			AnimationController.Add("OpenTreasure" + treasureNumber , 0 ,net.talvira.cs.game.IndependentModules.Easing.Linear , 0.1f , 0.00001f,1
-			                        , () =>  {Find("Treasure" + treasureNumber + "/flash_mini").GetComponent<UISprite>().alpha = 0;Find("Treasure" + treasureNumber + "/flash_mini").SetActive(true);Sound.PlaySEAutoChannel("Common/Sound/SE/treasureBoxOpen" , 0.6f);}
+			                        , () =>  {Find("Treasure" + treasureNumber + "/flash_mini").GetComponent<UISprite>().alpha = 0;Find("Treasure" + treasureNumber + "/flash_mini").SetActive(true);LS.Sound.PlaySEAutoChannel("Common/Sound/SE/treasureBoxOpen" , 0.6f);}
 			                        , (r) =>  {
 					// During the first fifth of the flash the lid springs back from 0.6 towards
 					// 0.8 height before the closed chest is hidden.

@@ -1,4 +1,4 @@
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 
 namespace RaidBossScene
 {

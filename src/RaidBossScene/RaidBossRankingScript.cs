@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using net.talvira.cs.game.IndependentModules;
 
-using com.dornetro.unityLibraries.LS;
-using RaidBoss;
+using static com.dornetro.unityLibraries.LS;
+using static RaidBoss;
 
 
 namespace RaidBossScene
@@ -63,7 +63,7 @@ namespace RaidBossScene
              {
                  // Uses the campaign and rank saved by the last SetListImage; before data has
                  // loaded both are still 0.
-                 RaidBossScene.RaidBoss.RankingPrizeGet(campaignId,selfRank);
+                 RaidBoss.RankingPrizeGet(campaignId,selfRank);
              });
         }
         public void OnChangeScenery()

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using net.talvira.cs.game.IndependentModules;
 
 namespace RaidBossScene

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using ScottGarland;
 using net.talvira.cs.game.IndependentModules;
 
@@ -99,7 +99,7 @@ namespace RaidBossScene
 			                           ()=>{
 				// Only shown once the self boss is defeated (bossHp not above 0), so selfBoss is
 				// non-null here.
-				RaidBoss.PrizeGet(selfBoss.prizeId , selfBoss.prizeGachaPoint , selfBoss.bossLevel , isSelfBoss:true);
+				RaidBoss.PrizeGet(selfBoss.prizeId , selfBoss.prizeGachaPoint , selfBoss.bossLevel , selfBossFlag:true);
 			}, UIButtonMessage.Trigger.OnClick);
 			
 			ClickEvent.SetOnClickEvent(Find("Scroll/SelfBoss/BossIs/Top_BossDataButtonHistory"),//履歴を見る
@@ -689,7 +689,7 @@ namespace RaidBossScene
 					int bossLevel_copy = requestBoss[i].bossLevel;
 					ClickEvent.SetOnClickEvent(go.transform.Find("Top_HelpListButtonGetPrize"),
 					                           ()=>{
-						RaidBoss.PrizeGet(prizeId_copy , prizeGachaPoint_copy , bossLevel_copy , isSelfBoss:false);
+						RaidBoss.PrizeGet(prizeId_copy , prizeGachaPoint_copy , bossLevel_copy , selfBossFlag:false);
 					});
 				}
 				else{

@@ -4,7 +4,7 @@ using System;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using com.dornetro.unityLibraries.LS;
+using static com.dornetro.unityLibraries.LS;
 using com.dornetro.unityLibraries;
 
 namespace TopScene
