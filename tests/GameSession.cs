@@ -74,6 +74,19 @@ public sealed class GameSession
 		game.GetType (type).GetField (field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue (null, value);
 	}
 
+	/// <summary>Calls one of the game's own static methods, e.g. to set up a save the way the game writes it.</summary>
+	public object Call (string type, string method, params object[] args)
+	{
+		Type[] types = args.Select (a => a.GetType ()).ToArray ();
+		return game.GetType (type).GetMethod (method, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, types, null).Invoke (null, args);
+	}
+
+	/// <summary>A number of the game's own BigInteger type.</summary>
+	public object Big (string value)
+	{
+		return Activator.CreateInstance (game.GetType ("ScottGarland.BigInteger"), value);
+	}
+
 	void Errors ()
 	{
 		IList errors = (IList)Get ("UnityEngine.SceneRunner", "errors");

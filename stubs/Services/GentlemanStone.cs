@@ -6,7 +6,7 @@ using UnityEngine;
 public static class GentlemanStone {
 	static int balance = 0;
 
-	public static void Initialize () { }
+	public static void Initialize () { SetGentlemanStoneImages (); }
 
 	public static bool IsBuyable (int price) { return balance >= price; }
 

@@ -48,7 +48,7 @@ namespace UnityEngine {
 
 		/// <summary>Drops the scene's objects, then starts the scene's MainScript.</summary>
 		public static void LoadScene (string scene) {
-			Type type = AppDomain.CurrentDomain.GetAssemblies ().Select (a => a.GetType (scene + ".MainScript")).FirstOrDefault (t => t != null);
+			Type type = typeof (SceneRunner).Assembly.GetType (scene + ".MainScript");
 			if (type == null) { throw new ArgumentException ("no scene " + scene); }
 			GameObject.roots.Clear ();
 			currentScene = scene;
