@@ -296,14 +296,14 @@ public LibraryScript(string layoutName):base(layoutName){}
 				}
 				string tmpImageFile=StageSetting.stageSetting[i].enemyImageFile[n-1];
                 Transform t=newBossList.transform;
-				// Every monster of a fully cleared stage shows. In the stage being played, only
-				// the first GetClearEnemyCount() monsters show.
+				// Every monster of a fully cleared stage shows. In the stage being played, a
+				// monster shows once it is among the first GetClearEnemyCount() enemies spawned.
 				if(UserData.GetClearStageId()>=i){
 					t.Find("Monster_Hateri").gameObject.SetActive(false);
 					t.Find("Image").GetComponent<UITexture>().mainTexture=Resources.Load("Scenes/Top/Images/Enemy/"+tmpImageFile) as Texture2D;
 					t.Find("Image").gameObject.SetActive(true);
 				}
-				else if(UserData.GetPlayingStageId()==i && UserData.GetClearEnemyCount()>=n){
+				else if(UserData.GetPlayingStageId()==i && Array.FindIndex(StageSetting.GetPlayingStageData().enemy,0,UserData.GetClearEnemyCount(),e=>e.imageFileName==tmpImageFile)>=0){
 					t.Find("Monster_Hateri").gameObject.SetActive(false);
 					t.Find("Image").GetComponent<UITexture>().mainTexture=Resources.Load("Scenes/Top/Images/Enemy/"+tmpImageFile) as Texture2D;
 					t.Find("Image").gameObject.SetActive(true);
