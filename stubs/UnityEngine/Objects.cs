@@ -38,10 +38,12 @@ namespace UnityEngine {
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive (bool value) { active = value; }
 
-		/// <summary>Returns the object at the hierarchy path, active or not, creating what is missing.</summary>
+		/// <summary>Returns the object at the hierarchy path, active or not, creating what is missing; a bare name is looked for anywhere in the scene.</summary>
 		public static GameObject Find (string path) {
 			string[] parts = path.Split (new[] { '/' }, 2, StringSplitOptions.RemoveEmptyEntries);
-			GameObject root = roots.FirstOrDefault (r => r.name == parts [0]) ?? new GameObject (parts [0]);
+			GameObject root = roots.FirstOrDefault (r => r.name == parts [0]);
+			if (root == null && parts.Length == 1) { root = roots.SelectMany (r => r.Descendants ()).FirstOrDefault (d => d.name == path); }
+			root = root ?? new GameObject (parts [0]);
 			return parts.Length == 1 ? root : root.transform.Find (parts [1]).gameObject;
 		}
 
@@ -65,6 +67,10 @@ namespace UnityEngine {
 			component.gameObject = this;
 			components.Add (component);
 			return component;
+		}
+
+		IEnumerable<GameObject> Descendants () {
+			return transform.children.SelectMany (c => new[] { c.gameObject }.Concat (c.gameObject.Descendants ()));
 		}
 
 		internal GameObject CloneTree () {
