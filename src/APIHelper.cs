@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 
 /// <summary>
@@ -29,12 +30,16 @@ public class APIHelper {
 
 	static HttpClient client = new HttpClient();
 	static ConcurrentQueue<Action> completions = new ConcurrentQueue<Action>();
+	static List<Task> calls = new List<Task>();
 
 	/// <summary>
-	/// Runs the finished calls' callbacks on the game's frame thread, once per frame.
+	/// Runs the finished calls' callbacks on the game's frame thread, once per frame. The frame
+	/// first waits for the calls sent so far, so each reply is handled on the next frame.
 	/// </summary>
 	class Dispatcher : MonoBehaviour {
 		void Update() {
+			Task.WaitAll(calls.ToArray());
+			calls.Clear();
 			Action completion;
 			while (completions.TryDequeue(out completion)) {
 				completion();
@@ -53,13 +58,13 @@ public class APIHelper {
 	public static void CallEncryptionAPI(string uuid, EncQuerySet set, string parameters, Action<string> ok, Action<string> error) {
 		// Scene loads drop every object, so the dispatcher is looked up (and made) on each call.
 		GameObject.Find("APIHelper").GetComponent<Dispatcher>();
-		Send(set.url, new FormUrlEncodedContent(new Dictionary<string, string> {
+		calls.Add(Send(set.url, new FormUrlEncodedContent(new Dictionary<string, string> {
 			{ "uuid", uuid },
 			{ "params", Encrypt(set.key, parameters) }
-		}), ok, error);
+		}), ok, error));
 	}
 
-	static async void Send(string url, HttpContent content, Action<string> ok, Action<string> error) {
+	static async Task Send(string url, HttpContent content, Action<string> ok, Action<string> error) {
 		try {
 			HttpResponseMessage response = await client.PostAsync(url, content).ConfigureAwait(false);
 			string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);

@@ -193,10 +193,9 @@ public class RaidBoss {
                     RaidBossSetting.API_UseStamina();
                 }
                 BigInteger damage = RaidBossSetting.GetDamage(bossHp);
-                // This is true when this hit is at least as large as all the player's earlier
-                // damage on this boss, which includes the first hit. In that case the points are
-                // halved again and the prize id is recorded.
-                if (beforBossInfo.helper[0].totalDamage <= damage) {
+                // This is true when this hit takes the rest of the boss's HP. In that case the
+                // points are halved again and the prize id is recorded.
+                if (bossHp <= damage) {
                     RaidBossBattleScene.RaidBossBattleScript.directPrizePoint /= 2;
                     RaidBossBattleScene.RaidBossBattleScript.directPrizeId = raidbossId;
                 }

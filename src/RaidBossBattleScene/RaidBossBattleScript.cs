@@ -846,9 +846,10 @@ namespace RaidBossBattleScene
 				// frames 1 to 9 evenly.
 				AnimationController.Add("bomb" + i_copy, 0f, Easing.Linear, 0.6f, 1f, 9.9f, delegate(){
 						
-						// Only bombs 2, 3, 5 and 6 take HP off, although bombs 1 and 4 still play
-						// their explosion and sound.
-						if(i_copy == 2 || i_copy == 3 || i_copy == 5 || i_copy == 6)
+						// Every bomb takes HP off except the girls' bomb of this boss (1 for the Dragon,
+						// 4 for the Slime), which holds the item level and still plays its explosion
+						// and sound.
+						if(i_copy != (effectSetting.bossType == RaidBossSetting.BossType.Dragon ? 1 : 4))
 						{
 							// 爆弾ダメージを算出
 							effectSetting.nowHp -= effectSetting.bombDamage[i_copy] ;

@@ -387,7 +387,7 @@ namespace RaidBossScene
 				RaidBossSetting.requestBossInformation = null;
 				RaidBoss.ServerLogin(delegate{
 					RaidBoss.GetSelfBossData();
-				});
+				},true);
 				Hide("Scroll/SelfBoss/BossIs");
 				Hide("Scroll/SelfBoss/BossIsNot");
 			}

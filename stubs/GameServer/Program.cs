@@ -1,5 +1,5 @@
 // Stand-in for the game server: the twelve raid-boss calls (notes/server-api.md), state kept in memory.
-// dotnet run --project stubs/GameServer -- --port 8080 [--campaign-seconds N] [--stamina-seconds N]
+// dotnet run --project stubs/GameServer -- --port 8080 [--campaign-seconds N] [--stamina-seconds N]; GET /advance?seconds=N moves its clock N seconds on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +33,7 @@ static class GameServer
 {
     const int BossLife = 7200;
     static long campaignSeconds = 7 * 24 * 3600, origin = 1704056400; // weekly from Mon 2024-01-01 06:00 JST
-    static long staminaSeconds = 1200, now;
+    static long staminaSeconds = 1200, now, offset;
     static int bossCount;
     static List<Player> players = new List<Player>();
     static List<Boss> bosses = new List<Boss>();
@@ -59,7 +59,8 @@ static class GameServer
             try
             {
                 var form = HttpUtility.ParseQueryString(new StreamReader(ctx.Request.InputStream).ReadToEnd());
-                body = Handle(ctx.Request.Url.Segments.Last(), form["uuid"], Decrypt(form["params"]));
+                string api = ctx.Request.Url.Segments.Last();
+                body = api == "advance" ? "clock +" + (offset += long.Parse(ctx.Request.QueryString["seconds"])) + " s" : Handle(api, form["uuid"], Decrypt(form["params"]));
             }
             catch (Exception e)
             {
@@ -91,7 +92,7 @@ static class GameServer
 
     static string Handle(string api, string uuid, string param)
     {
-        now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        now = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + offset;
         string[] p = param.Split(';', api == "MAIN_SERVER_LOGIN" ? 1 : api == "CALL_FOR_REINFORCEMENTS" ? 3 : int.MaxValue);
         // Reinforcements land when their time comes (within the boss's life); then old bosses go.
         foreach (Boss b in bosses.ToList())
