@@ -14,7 +14,8 @@ public sealed class GameServerProcess : IDisposable
 	readonly Process process;
 	readonly string address;
 
-	public GameServerProcess ()
+	/// <summary>campaignSeconds: when not 0, campaigns last that long, the first starting now.</summary>
+	public GameServerProcess (int campaignSeconds = 0)
 	{
 		TcpListener probe = new TcpListener (IPAddress.Loopback, 0);
 		probe.Start ();
@@ -24,6 +25,10 @@ public sealed class GameServerProcess : IDisposable
 		start.ArgumentList.Add (Path.Combine (AppContext.BaseDirectory, "GameServer.dll"));
 		start.ArgumentList.Add ("--port");
 		start.ArgumentList.Add ("" + port);
+		if (campaignSeconds != 0) {
+			start.ArgumentList.Add ("--campaign-seconds");
+			start.ArgumentList.Add ("" + campaignSeconds);
+		}
 		process = Process.Start (start);
 		while (!process.StandardOutput.ReadLine ().StartsWith ("listening")) { }
 		address = "http://127.0.0.1:" + port + "/";
