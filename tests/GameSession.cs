@@ -61,6 +61,19 @@ public sealed class GameSession
 
 	public bool Showing (string path) { return Run ("show " + path).Contains (path); }
 
+	/// <summary>Whether the object is active in the hierarchy, for overlays with no art here (they print nothing on show).</summary>
+	public bool Active (string path)
+	{
+		object go = Call ("UnityEngine.GameObject", "Find", path);
+		return (bool)go.GetType ().GetProperty ("activeInHierarchy").GetValue (go);
+	}
+
+	/// <summary>The number in a label such as "[4c2401]　1,234/秒".</summary>
+	public static long Number (string shown)
+	{
+		return long.Parse (shown.Substring (shown.IndexOf (']') + 1).Trim ('　').Replace (",", "").Replace ("/秒", ""));
+	}
+
 	public object Get (string type, string member)
 	{
 		Type t = game.GetType (type);

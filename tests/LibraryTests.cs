@@ -27,12 +27,6 @@ public class LibraryTests
 		return game;
 	}
 
-	/// <summary>Whether the object is showing: overlays with no art here (cleared marks, hidden cells) print nothing on show.</summary>
-	static bool Active (GameSession game, string path)
-	{
-		object go = game.Call ("UnityEngine.GameObject", "Find", path);
-		return (bool)go.GetType ().GetProperty ("activeInHierarchy").GetValue (go);
-	}
 
 	[Fact]
 	public void BottomButton6OnTheTopScreenOpensTheLibrary ()
@@ -48,9 +42,9 @@ public class LibraryTests
 	{
 		GameSession game = Saved ("LibraryScene");
 		Assert.Equal ("<sprite Map_Now4>", game.Shown (Library + "Map/Now"));
-		Assert.True (Active (game, Library + "Map/Map_Clear1"));
-		Assert.True (Active (game, Library + "Map/Map_Clear3"));
-		Assert.False (Active (game, Library + "Map/Map_Clear4"));
+		Assert.True (game.Active (Library + "Map/Map_Clear1"));
+		Assert.True (game.Active (Library + "Map/Map_Clear3"));
+		Assert.False (game.Active (Library + "Map/Map_Clear4"));
 	}
 
 	[Fact]
@@ -58,7 +52,7 @@ public class LibraryTests
 	{
 		GameSession game = Saved ("LibraryScene");
 		game.Run ("click " + Library + "LeftColumn/Boss");
-		Assert.False (Active (game, Library + "Map"));
+		Assert.False (game.Active (Library + "Map"));
 		Assert.Equal ("<sprite d_3>", game.Shown (Library + "Boss/ItemList/List_3/bossImage"));
 		Assert.Equal ("ステージ3", game.Shown (Library + "Boss/ItemList/List_3/Name"));
 		Assert.Equal ("？？？", game.Shown (Library + "Boss/ItemList/List_4/Name"));
@@ -86,7 +80,7 @@ public class LibraryTests
 		Assert.Equal ("<texture facedTree_blue>", game.Shown (cells + "List_4_1/Image"));
 		Assert.Equal ("<texture penguin_green>", game.Shown (cells + "List_4_4/Image"));
 		Assert.Null (game.Shown (cells + "List_4_2/Image"));
-		Assert.True (Active (game, cells + "List_4_2/Monster_Hateri"));
+		Assert.True (game.Active (cells + "List_4_2/Monster_Hateri"));
 		Assert.Null (game.Shown (cells + "List_5_1/Image"));
 	}
 

@@ -34,13 +34,7 @@ public sealed class RaidBossScreenTests : IDisposable
 			"click Layout_RaidBossBattle/Win/dummy", "wait 1", "click Layout_PrizeGet/Button_Close", "wait 1");
 	}
 
-	static bool Active (GameSession game, string path)
-	{
-		object go = game.Call ("UnityEngine.GameObject", "Find", path);
-		return (bool)go.GetType ().GetProperty ("activeInHierarchy").GetValue (go);
-	}
 
-	static long Number (string shown) { return long.Parse (shown.Substring (shown.IndexOf (']') + 1).Trim ('　').Replace (",", "").Replace ("/秒", "")); }
 
 	[Fact]
 	public void TheRankingListsTheCampaignsPlayersByPointsAndAnEarlierCampaignsPrizeIsClaimedOnce ()
@@ -84,7 +78,7 @@ public sealed class RaidBossScreenTests : IDisposable
 		Assert.False (hanako.Showing (Ranking + "Ranking/Ranking_ButtonGetPrize"));
 		Assert.True ((bool)hanako.Call ("UserData", "GetRaidBossStatusBool", "rankingPrizeGet_1"));
 		hanako.Run ("click " + Ranking + "Data/Ranking_BeforRanking", "wait 1");
-		Assert.True (Active (hanako, Ranking + "Data/noData"));
+		Assert.True (hanako.Active (Ranking + "Data/noData"));
 		Assert.False (hanako.Showing (Ranking + "Data/Ranking_BeforRanking"));
 	}
 
@@ -104,10 +98,10 @@ public sealed class RaidBossScreenTests : IDisposable
 		game.Run ("click Layout_GachaEffect/field", "wait 1");
 		const string Result = "Layout_GachaResult/Scroll/";
 		Assert.True (game.Showing (Result + "List/list_10"));
-		long pps = Number (game.Shown (Result + "BeforPPS"));
-		long gold = Enumerable.Range (1, 10).Select (i => game.Shown (Result + "List/list_" + i + "/Gold")).Where (g => g != null).Sum (Number);
-		Assert.Equal (Number (game.Shown (Result + "BeforTotal")) + gold, Number (game.Shown (Result + "AfterTotal")));
-		Assert.True (Number (game.Shown (Result + "AfterPPS")) >= pps);
+		long pps = GameSession.Number (game.Shown (Result + "BeforPPS"));
+		long gold = Enumerable.Range (1, 10).Select (i => game.Shown (Result + "List/list_" + i + "/Gold")).Where (g => g != null).Sum (GameSession.Number);
+		Assert.Equal (GameSession.Number (game.Shown (Result + "BeforTotal")) + gold, GameSession.Number (game.Shown (Result + "AfterTotal")));
+		Assert.True (GameSession.Number (game.Shown (Result + "AfterPPS")) >= pps);
 		game.Run ("click Layout_GachaResult/Button/PopUp_ButtonOK", "wait 1");
 		Assert.Equal ("250", game.Shown (Top + "Button/GachaPoint"));
 		game.Run ("click " + Top + "Button/Top_ButtonGacha", "wait 1", "click Layout_Gacha/Gacha_Button1", "wait 1",
@@ -164,8 +158,8 @@ public sealed class RaidBossScreenTests : IDisposable
 		Tap (game, Top + "Header/Top_HeaderButtonRanking");
 		Assert.Equal ("出現期間：" + start.Month + "月" + start.Day + "日～" + end.Month + "月" + end.Day + "日6:00まで", game.Shown ("Layout_Prize/Scroll/CampainTime"));
 		Assert.Equal ("現在のレイドボス：スライム", game.Shown ("Layout_Prize/Scroll/BossTitle"));
-		Assert.True (Active (game, "Layout_Prize/Scroll/Slime"));
-		Assert.False (Active (game, "Layout_Prize/Scroll/Dragon"));
+		Assert.True (game.Active ("Layout_Prize/Scroll/Slime"));
+		Assert.False (game.Active ("Layout_Prize/Scroll/Dragon"));
 		Tap (game, "Layout_Prize/" + Back, Help, "Layout_HowTo/Scroll/HowTo_ButtonPrize", "Layout_Prize/" + Back, Help, "Layout_HowTo/Scroll/HowTo_ButtonShop",
 			"Layout_Shop/" + Back, Help, "Layout_HowTo/" + Back, Top + "Button/Top_ButtonRanking", Ranking + "Ranking/Top_HeaderButtonRanking");
 		Assert.True (game.Showing ("Layout_Prize/Scroll/BossTitle"));

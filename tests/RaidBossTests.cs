@@ -53,13 +53,7 @@ public sealed class RaidBossTests : IDisposable
 		}
 	}
 
-	static bool Active (GameSession game, string path)
-	{
-		object go = game.Call ("UnityEngine.GameObject", "Find", path);
-		return (bool)go.GetType ().GetProperty ("activeInHierarchy").GetValue (go);
-	}
 
-	static long Number (string shown) { return long.Parse (shown.Substring (shown.IndexOf (']') + 1).Trim ('　').Replace (",", "")); }
 
 	static int Level (string shown) { return int.Parse (shown.Substring (2, shown.Length - 5)); }
 
@@ -75,8 +69,8 @@ public sealed class RaidBossTests : IDisposable
 		Assert.True (game.Showing ("Layout_Top/PopUp_NameInput/PopUp_ButtonOK"));
 		Assert.False (game.Showing ("Layout_Top/PopUp_NameInputKakunin"));
 		game.Run ("type Layout_Top/PopUp_NameInput/Input/Label abcdefghijklm", "click Layout_Top/PopUp_NameInput/PopUp_ButtonOK");
-		Assert.True (Active (game, "Layout_Top/PopUp_NameInput/Text3"));
-		Assert.False (Active (game, "Layout_Top/PopUp_NameInput/Text1"));
+		Assert.True (game.Active ("Layout_Top/PopUp_NameInput/Text3"));
+		Assert.False (game.Active ("Layout_Top/PopUp_NameInput/Text1"));
 		Assert.False (game.Showing ("Layout_Top/PopUp_NameInputKakunin"));
 		game.Run ("type Layout_Top/PopUp_NameInput/Input/Label fuck man", "click Layout_Top/PopUp_NameInput/PopUp_ButtonOK");
 		Assert.Equal ("ニックネーム\\nfuckman", game.Shown ("Layout_Top/PopUp_NameInputKakunin/Text3"));
@@ -94,14 +88,14 @@ public sealed class RaidBossTests : IDisposable
 		Assert.Equal ("LV1出現中", game.Shown (Boss + "BossLevel"));
 		Assert.Equal ("[4c2401]　100,000", game.Shown (Boss + "BossHp"));
 		Assert.Equal ("あと1時間59分", game.Shown (Boss + "RestTime"));
-		Assert.True (Active (game, Star3));
+		Assert.True (game.Active (Star3));
 		game.Run ("click " + Boss + "Top_BossDataButtonBattle");
 		Assert.Equal ("※戦うと行動力が1つ減ります", game.Shown ("Layout_Top/PopUp_AttackKakunin/Text2"));
 		Assert.False (Battle (game, Boss + "Top_BossDataButtonBattle"));
 		game.Run ("click Layout_RaidBossBattle/Lose/Button_Back", "wait 1");
 		// The starting party's 5 PPS deal 5000.
 		Assert.Equal ("[4c2401]　95,000", game.Shown (Boss + "BossHp"));
-		Assert.False (Active (game, Star3));
+		Assert.False (game.Active (Star3));
 		Assert.StartsWith ("19:5", game.Shown ("Layout_Top/Scroll/Stamina/Time"));
 		FullItems (game);
 		Assert.True (Battle (game, Boss + "Top_BossDataButtonBattle"));
@@ -124,9 +118,9 @@ public sealed class RaidBossTests : IDisposable
 		// Each friend's hit comes at most 70² × 0.8 s after the request.
 		server.Advance (4000);
 		game.Run ("click Layout_History/Scroll/Header/History_HeaderBackToTop", "wait 1");
-		long hp = Number (game.Shown (Boss + "BossHp"));
+		long hp = GameSession.Number (game.Shown (Boss + "BossHp"));
 		game.Run ("click " + Boss + "Top_BossDataButtonHistory", "wait 1");
-		long[] damage = Enumerable.Range (1, 11).Select (i => Number (game.Shown (List + i + "/Damage"))).ToArray ();
+		long[] damage = Enumerable.Range (1, 11).Select (i => GameSession.Number (game.Shown (List + i + "/Damage"))).ToArray ();
 		Assert.Equal (100000 - hp, damage.Sum ());
 		Assert.True (damage [0] > 0);
 		Assert.Equal (damage.OrderByDescending (d => d), damage);
@@ -185,13 +179,13 @@ public sealed class RaidBossTests : IDisposable
 		game.Run ("click Layout_RaidBossBattle/Lose/Button_Back", "wait 1",
 			"click Layout_Top/Scroll/Stamina/Top_StaminaCharge", "click Layout_Top/PopUp_StaminaBuy/PopUp_Get");
 		Assert.True (game.Showing ("PopUp_Tarinai/PopUp_BuyStone"));
-		Assert.False (Active (game, Star3));
+		Assert.False (game.Active (Star3));
 		game.Set ("GentlemanStone", "balance", 100);
 		game.Run ("click PopUp_Tarinai/PopUp_Peke", "click Layout_Top/Scroll/Stamina/Top_StaminaCharge", "click Layout_Top/PopUp_StaminaBuy/PopUp_Get", "wait 1");
-		Assert.True (Active (game, Star3));
+		Assert.True (game.Active (Star3));
 		game = new GameSession ("RaidBossScene", game.DataDir);
 		game.Run ("wait 1");
-		Assert.True (Active (game, Star3));
+		Assert.True (game.Active (Star3));
 	}
 
 	[Fact]
@@ -203,7 +197,7 @@ public sealed class RaidBossTests : IDisposable
 		server.Advance (1200);
 		game = new GameSession ("RaidBossScene", game.DataDir);
 		game.Run ("wait 1");
-		Assert.True (Active (game, Star3));
+		Assert.True (game.Active (Star3));
 	}
 
 	[Fact]

@@ -8,13 +8,11 @@ namespace com.dornetro.unityLibraries {
 			const int AutoChannelFirst = 10;
 			const int AutoChannelCount = 10;
 			static AudioClip bgm;
-			static Dictionary<int, AudioClip> channels = new Dictionary<int, AudioClip> ();
 			static Dictionary<int, float> channelEnds = new Dictionary<int, float> ();
 			static int nextAutoChannel;
 
 			public static void Initialize () {
 				StopBGM ();
-				channels.Clear ();
 				channelEnds.Clear ();
 			}
 
@@ -28,7 +26,6 @@ namespace com.dornetro.unityLibraries {
 			public static void PlaySE (string path, int channel, float volume) {
 				AudioClip clip = Resources.Load (path) as AudioClip;
 				if (clip == null) { StopSE (channel); return; }
-				channels [channel] = clip;
 				channelEnds [channel] = Time.time + clip.length;
 			}
 
@@ -39,13 +36,12 @@ namespace com.dornetro.unityLibraries {
 			}
 
 			public static void StopSE (int channel) {
-				channels.Remove (channel);
 				channelEnds.Remove (channel);
 			}
 
 			public static bool IsPlayingSE (int channel) {
 				float end;
-				return channels.ContainsKey (channel) && channelEnds.TryGetValue (channel, out end) && Time.time < end;
+				return channelEnds.TryGetValue (channel, out end) && Time.time < end;
 			}
 		}
 	}
