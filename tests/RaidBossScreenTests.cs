@@ -83,6 +83,23 @@ public sealed class RaidBossScreenTests : IDisposable
 	}
 
 	[Fact]
+	public void TheRankingButtonSendsAPlayerWithNoNicknameToTheRaidTopToChooseOne ()
+	{
+		GameSession game = new GameSession ();
+		game.Call ("UserData", "SetLookedTutorial", 3);
+		game.Call ("UserData", "SetOpeningViewed");
+		game.Run ("wait 0.1");
+		game = new GameSession ("TopScene", game.DataDir);
+		game.Run ("wait 1", "click Sub_BottomButtons/BottomButton/Bottom_Button5", "wait 3");
+		Assert.True (game.Showing ("Layout_Top/PopUp_NameInput/PopUp_ButtonOK"));
+		game.Run ("type Layout_Top/PopUp_NameInput/Input/Label taro", "click Layout_Top/PopUp_NameInput/PopUp_ButtonOK",
+			"click Layout_Top/PopUp_NameInputKakunin/PopUp_ButtonOK", "wait 1");
+		Assert.Equal ("taro", game.Shown (Top + "SelfBoss/BossIs/OwnerName"));
+		game.Run ("click " + Top + "Button/Top_ButtonRanking", "wait 1");
+		Assert.Equal ("taro", game.Shown (Ranking + "Ranking/SelfRank/Name"));
+	}
+
+	[Fact]
 	public void DrawsSpendTheRaidPointsAndTheChestsOpenedByTapsGiveThePrizesListed ()
 	{
 		GameSession game = Player ("taro");

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -74,6 +75,22 @@ public class TopTests
 		Assert.Equal ("<texture LakeForest>", game.Shown ("Layout_Top/BackGround"));
 		Assert.Equal ("<texture facedTree_red>", game.Shown ("Layout_Top/enemy"));
 		Assert.Equal ("10", game.Shown ("Layout_Top/enemyData/LeftCount"));
+	}
+
+	[Fact]
+	public void TheHeadersBannerTakesTheTapWhileItShows ()
+	{
+		const string Banner = "Sub_HeaderCounter/HeaderCounter/HeaderBanner_self";
+		GameSession game = Opened ();
+		Assert.False (game.Showing ("HeaderBanner_self"));
+		Assert.Equal (Banner + " is not showing\n", game.Run ("click " + Banner));
+		game.Run ("wait 5");
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter ();
+		Console.SetOut (output);
+		game.Run ("click " + Banner);
+		Console.SetOut (console);
+		Assert.Equal ("open url http://moe.example/\n", output.ToString ());
 	}
 
 	[Fact]

@@ -25,11 +25,11 @@ namespace com.dornetro.unityLibraries {
 			Effect.blackOut = lsLayout.transform.Find ("BlackOut").gameObject;
 		}
 
-		/// <summary>Initializes every registered screen, then shows the first one and fades in.</summary>
+		/// <summary>Initializes every registered screen, then shows the first one and fades in, unless that screen already asked for a scene change.</summary>
 		public static void GameStart () {
 			foreach (ISceneryBase script in Control.scripts.Values.ToList ()) { script.Initialize (); }
 			Control.changeScenery (Control.gameFirstSencery);
-			Effect.Fade (0f, null);
+			if (!SceneControl.changing) { Effect.Fade (0f, null); }
 		}
 
 		/// <summary>Runs once a frame: first-loop hooks, the fade, and the current screen's Loop.</summary>

@@ -22,6 +22,7 @@ namespace UnityEngine {
 		internal static List<GameObject> roots = new List<GameObject> ();
 		internal List<Component> components = new List<Component> ();
 		bool active = true;
+		internal bool loose; // made by a bare-name Find before its place in the scene was known
 
 		public GameObject (string name) : this (name, true) { }
 
@@ -42,7 +43,7 @@ namespace UnityEngine {
 		public static GameObject Find (string path) {
 			string[] parts = path.Split (new[] { '/' }, 2, StringSplitOptions.RemoveEmptyEntries);
 			GameObject root = roots.FirstOrDefault (r => r.name == parts [0]);
-			if (root == null && parts.Length == 1) { root = roots.SelectMany (r => r.Descendants ()).FirstOrDefault (d => d.name == path); }
+			if (root == null && parts.Length == 1) { root = roots.SelectMany (r => r.Descendants ()).FirstOrDefault (d => d.name == path) ?? new GameObject (path) { loose = true }; }
 			root = root ?? new GameObject (parts [0]);
 			return parts.Length == 1 ? root : root.transform.Find (parts [1]).gameObject;
 		}
@@ -128,13 +129,17 @@ namespace UnityEngine {
 			}
 		}
 
-		/// <summary>Walks the children by name along the path, finding inactive ones too and creating what is missing.</summary>
+		/// <summary>Walks the children by name along the path, finding inactive ones too and creating what is missing; an object a bare-name Find made is taken in where the path ends.</summary>
 		public Transform Find (string path) {
 			Transform current = this;
-			foreach (string part in path.Split (new[] { '/' }, StringSplitOptions.RemoveEmptyEntries)) {
+			string[] parts = path.Split (new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+			for (int i = 0; i < parts.Length; i++) {
+				string part = parts [i];
 				Transform next = current.children.FirstOrDefault (c => c.name == part);
 				if (next == null) {
-					next = new GameObject (part, false).transform;
+					GameObject loose = i < parts.Length - 1 ? null : GameObject.roots.FirstOrDefault (r => r.loose && r.name == part);
+					next = (loose ?? new GameObject (part, false)).transform;
+					next.gameObject.loose = false;
 					next.parent = current;
 				}
 				current = next;
