@@ -157,9 +157,11 @@ public class AdventureSetting
 		int playStageId = UserData.GetPlayingStageId ();
 
 		if (UserData.GetGameClearCount () > 1) {
-			// Later clears use stage 31, which must be a valid index in all three tables.
+			// Later clears use stage 31.
 			playStageId = 31; // 二週目クリア以降は特殊最高ステージ
 		}
+		// A stage past the tables' last row uses that row.
+		playStageId = Math.Min (playStageId, ooatariTable.Length - 1);
 
 		for (int i=1; i<=set.materialCount; i++) {
 			// Range 1 to 10: one roll in 10 gives the top prize, two in 10 the middle prize, and

@@ -230,11 +230,13 @@ public class BattleMember{
 
         AttackEffectObject.gameObject.transform.localPosition = AttackEffectSetting.GetRandomPosition();
         // The effect is set up and sounds even past the cap. It is only shown, and a slot counted,
-        // while under the limit.
+        // while under the limit. A slot this member already holds is reused, not counted again.
         if(attackEffectCount < attackEffectCountLimit){
             AttackEffectObject.gameObject.SetActive(true);  
-            attackEffectCount++;
-            attackEffectEnable_forCount = true;
+            if(attackEffectEnable_forCount == false){
+                attackEffectCount++;
+                attackEffectEnable_forCount = true;
+            }
         }
         // EnemyController.SetDamageAction is called once for each effect run, the same number of
         // times as attackCount.
@@ -274,6 +276,10 @@ public class BattleMember{
                 AttackEffectObject.gameObject.transform.localPosition = AttackEffectSetting.GetRandomPosition();
                 if(attackEffectCount < attackEffectCountLimit){
                     AttackEffectObject.gameObject.SetActive(true);
+                    if(attackEffectEnable_forCount == false){
+                        attackEffectCount++;
+                        attackEffectEnable_forCount = true;
+                    }
                 }
                 Sound.AttackEffectSE(AttackEffectSetting.effectSetting[realGirlData.attackEffectName].soundFileName);
                 EnemyController.SetDamageAction();
@@ -281,7 +287,9 @@ public class BattleMember{
             }else{
                 attackEffectEnable = false;
                 AttackEffectObject.gameObject.SetActive(false);
-                attackEffectCount--;
+                if(attackEffectEnable_forCount){
+                    attackEffectCount--;
+                }
                 attackEffectEnable_forCount = false;
                 // Keeps the shared count from going below zero.
                 if(attackEffectCount < 0){
@@ -344,7 +352,9 @@ public class BattleMember{
                 attackEffectEnable_forCount = true;
             }
         }
-        SSObject.Animation = (UnityEngine.Resources.Load("SpriteStudioPrefabs/" + realGirlData.fileName + "/" + realGirlData.fileName + "_attack02_f6_ssa") as UnityEngine.GameObject).GetComponent<SsSprite>().Animation;
+        if(SSObject != null){
+            SSObject.Animation = (UnityEngine.Resources.Load("SpriteStudioPrefabs/" + realGirlData.fileName + "/" + realGirlData.fileName + "_attack02_f6_ssa") as UnityEngine.GameObject).GetComponent<SsSprite>().Animation;
+        }
         Sound.AttackEffectSE(AttackEffectSetting.effectSetting[realGirlData.attackEffectName].soundFileName);
     }
 
@@ -393,7 +403,7 @@ public class BattleMember{
                 DamageEffect(realGirlData.attackPerSecond * (BigInteger)UserData.GetDoubleTapEffect());
                 tapAttackStock--;
                 // When the last stock is used, leave tap mode, go back to the wait animation and
-                // give back the slot.
+                // give back the slot, unless the normal effect still runs and gives it back at its end.
                 if(tapAttackStock <= 0){
                     tapAttackEnable = false;
                     if(AttackEffectObject != null){
@@ -402,8 +412,10 @@ public class BattleMember{
                     if(SSObject != null){
                         SSObject.Animation = (UnityEngine.Resources.Load("SpriteStudioPrefabs/" + realGirlData.fileName + "/" + realGirlData.fileName + "_wait_ssa") as UnityEngine.GameObject).GetComponent<SsSprite>().Animation;
                     }
-                    attackEffectCount--;
-                    attackEffectEnable_forCount = false;
+                    if(attackEffectEnable_forCount && attackEffectEnable == false){
+                        attackEffectCount--;
+                        attackEffectEnable_forCount = false;
+                    }
                     if(attackEffectCount < 0){
                         attackEffectCount = 0;
                     }
@@ -430,6 +442,10 @@ public class BattleMember{
         if(AttackEffectObject != null){
             if(attackEffectCount < attackEffectCountLimit){
                 AttackEffectObject.gameObject.SetActive(true);
+                if(attackEffectEnable_forCount == false){
+                    attackEffectCount++;
+                    attackEffectEnable_forCount = true;
+                }
             }
             AttackEffectObject.spriteName = realGirlData.attackEffectName + "_" + tapAttackEffectFrameCount;
         }
@@ -472,13 +488,16 @@ public class BattleMember{
         }
 
         DamageEffectObject.text = Counter.BigIntNumberFormat(addDamage, 99);
-        // The number starts fully transparent. It is placed at the effect's current position.
+        // The number starts fully transparent. It is placed at the effect's current position, or
+        // stays where it is when no effect sprite is bound.
         DamageEffectObject.alpha = 0;
 
-        DamageEffectObject.gameObject.transform.localPosition = 
-            new UnityEngine.Vector3(AttackEffectObject.gameObject.transform.localPosition.x
-            ,AttackEffectObject.gameObject.transform.localPosition.y,0.0f);
-        DamageEffectObject.gameObject.GetComponent<DamageNumberAnimation>().basePosition = AttackEffectObject.gameObject.transform.localPosition;
+        if(AttackEffectObject != null){
+            DamageEffectObject.gameObject.transform.localPosition = 
+                new UnityEngine.Vector3(AttackEffectObject.gameObject.transform.localPosition.x
+                ,AttackEffectObject.gameObject.transform.localPosition.y,0.0f);
+            DamageEffectObject.gameObject.GetComponent<DamageNumberAnimation>().basePosition = AttackEffectObject.gameObject.transform.localPosition;
+        }
         DamageEffectObject.gameObject.SetActive(true);
     }
 }

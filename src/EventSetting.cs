@@ -82,7 +82,7 @@ public class EventSetting
                 talk = new string[] 
                 {
                     "enemy    ,        ,     ,normal, [76470a]ゲームを作ってみたいと迷っています",
-                    "charlotte, Warai  , a35_,normal, [76470a]作ってみればいいじゃない",
+                    "charlotte, Warai  , a35_,normal, [000000]作ってみればいいじゃない",
                     "enemy    ,        ,     ,normal, [76470a]絵も描けないし、プログラミングもできないから",
                     "enemy    ,        ,     , big  , [76470a]企画をやろうと思ってます",
                     "charlotte,Nigawarai,a36_, big  , [000000]あのねぇ！ ",

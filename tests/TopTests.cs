@@ -132,6 +132,30 @@ public class TopTests
 		Assert.Contains ("Layout_Top/DamageEffect/Damage/Damage1: ", seen);
 	}
 
+	[Fact]
+	public void NoMoreThanFiveAttackEffectsShowAtOnceEvenAfterTheEffectsButton ()
+	{
+		GameSession game = Opened (g => { for (int id = 2; id <= 9; id++) { g.Call ("UserData", "BuyNewGirl", id); } });
+		Assert.Equal (5, MostEffects (game));
+		// Effects frozen in mid-run by the button keep their slots, and take no second one when
+		// their members attack again.
+		for (int i = 0; i < 4; i++) {
+			game.Run ("click Layout_Top/ButtonEffect", "wait 0.7", "click Layout_Top/ButtonEffectOff", "wait 0.5");
+		}
+		Assert.Equal (5, MostEffects (game));
+	}
+
+	/// <summary>The most attack effects of the party of nine that show at once over five seconds.</summary>
+	static int MostEffects (GameSession game)
+	{
+		int most = 0;
+		for (int frame = 0; frame < 150; frame++) {
+			game.Run ("wait 0.03");
+			most = Math.Max (most, Enumerable.Range (1, 9).Count (i => game.Active ("Layout_Top/attackEffect/Effect_" + i)));
+		}
+		return most;
+	}
+
 	/// <summary>Writes a value where UserData keeps it, as the game's own save does.</summary>
 	static void Save (GameSession game, string key, int value)
 	{
