@@ -167,6 +167,11 @@ public partial class DornetroListView {
 	{
 		this.datas = datas;
 		UpdateScrollBottom();
+		// A shorter list pulls the offset back inside its new range, as a scroll would.
+		if (scrollPos > scrollBottom + headerHeight)
+		{
+			scrollPos = scrollBottom + headerHeight;
+		}
 		// Passes true to re-render rows even when the first visible index is unchanged, since the
 		// data behind it changed.
 		ForceUpdate(true);

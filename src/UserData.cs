@@ -271,10 +271,12 @@ public class UserData
 			return;//0だった場合は古いセーブデータのため。
 	}
 
-		// A device clock set backwards gives a negative diffTime, and so a negative payout.
+		// A device clock set backwards gives a negative diffTime, which pays nothing.
 		int diffTime = (Utils.GetUnixTime () - userStatusInt ["lastSaveTime"]);
 		
 		int val = diffTime;
+		if (val < 0)
+			val = 0;
 		// Caps the paid time at autoAttackTime. With autoAttackTime 1800, a 5000 s absence pays
 		// 1800 × PPS.
 		if (val > userStatusInt["autoAttackTime"])

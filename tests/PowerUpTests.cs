@@ -100,4 +100,43 @@ public class PowerUpTests
 		Assert.Equal ("[ffffff]　500,010/秒", game.Shown ("Sub_HeaderCounter/HeaderCounter/PPS"));
 		Assert.Equal (spendable - 10000000, Spendable (game));
 	}
+
+	[Fact]
+	public void InAListOrderedOtherThanByIdEachRowShowsLevelsBuysAndLimitsOverItsOwnGirl ()
+	{
+		// The list is ordered by each girl's sort value: with the first two swapped, row 1 shows
+		// Grape and row 2 the Hatter.
+		GameSession game = PowerUp ("33");
+		for (int id = 1; id <= 2; id++) {
+			for (int limitOver = 0; limitOver <= 2; limitOver++) {
+				object setting = game.Call ("GirlSetting", "GetGirlSettingBase", id, limitOver);
+				setting.GetType ().GetField ("sort").SetValue (setting, 3 - id);
+			}
+		}
+		game.Run ("click Sub_BottomButtons/BottomButton/Bottom_Button1", "wait 1", "click Sub_BottomButtons/BottomButton/Bottom_Button2", "wait 1");
+		Assert.Equal ("[000000]？？？？", game.Shown (Row1 + "Name"));
+		Assert.Equal ("[000000]帽子屋 [f33c81]", game.Shown (Row2 + "Name"));
+		Assert.Equal ("1", game.Shown (Row2 + "NowLevel"));
+		game.Run ("click " + Row2 + "PowerUp_ListBase", "wait 0.3");
+		Assert.Equal ("2", game.Shown (Row2 + "NowLevel"));
+		Assert.Equal ("[4c2401]　11", game.Shown (Row2 + "Cost"));
+		Assert.Equal ("[000000]？？？？", game.Shown (Row1 + "Name"));
+
+		SetGold (game, "100");
+		game.Run ("wait 0.2", "click " + Row1 + "PowerUp_ListBase", "wait 0.3");
+		long spendable = Spendable (game);
+		game.Run ("click Layout_PowerUp/PopUp_Buy/PopUp_Buy");
+		Assert.Equal ("[000000]グレープ [f33c81]", game.Shown (Row1 + "Name"));
+		Assert.Equal ("2", game.Shown (Row2 + "NowLevel"));
+		Assert.Equal (spendable - 100, Spendable (game));
+
+		for (int i = 2; i < 50; i++) { game.Call ("UserData", "SetGirlLevelUp", 1); }
+		SetGold (game, "10000000");
+		game.Run ("click Sub_BottomButtons/BottomButton/Bottom_Button1", "wait 1", "click Sub_BottomButtons/BottomButton/Bottom_Button2", "wait 1");
+		game.Run ("click " + Row2 + "PowerUp_ListBase", "wait 0.3");
+		spendable = Spendable (game);
+		game.Run ("click Layout_PowerUp/PopUp_LimitOver/PopUp_LimitOver");
+		Assert.Equal ("[000000]帽子屋 [f33c81]2", game.Shown (Row2 + "Name"));
+		Assert.Equal (spendable - 10000000, Spendable (game));
+	}
 }

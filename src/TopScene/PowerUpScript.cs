@@ -184,7 +184,7 @@ namespace TopScene
 			{
 				// buyingGirlId is set only by OnClickListBuyButton, which already checked the
 				// first cost before showing this popup.
-				var data = girlDataCache[buyingGirlId];
+				var data = GirlSetting.GetRealGirlData(buyingGirlId);
 				Counter.UseTotalPoint(data.firstCost);
 				UserData.BuyNewGirl(data.id);
 				BattleMemberController.ReloadAllGirlData();
@@ -226,7 +226,7 @@ namespace TopScene
 			{
 				// Enablement and cost are checked again on confirm, because points and state can
 				// change while the popup is open.
-				var data = girlDataCache[LimitOveringGirlId];
+				var data = GirlSetting.GetRealGirlData(LimitOveringGirlId);
 				if (!data.enableLimitOver) return;
 				if (!Counter.IsBuyable(data.limitOverCost)) return;
 				Counter.UseTotalPoint(data.limitOverCost);
@@ -525,7 +525,7 @@ namespace TopScene
 				else if (data.level < data.maxLevel)
 				{
 					girlList[i].transform.Find("MaxLevel").GetComponent<UILabel>().text = "/" + data.maxLevel;
-					girlList[i].transform.Find("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel(i);
+					girlList[i].transform.Find("NowLevel").GetComponent<UILabel>().text = "" + data.level;
 					// The current level is right-aligned against the "/max" text. With a printed
 					// width of 60, it sits at x=430.
 					float MaxLevelPosX = 490 - girlList[i].transform.Find("MaxLevel").GetComponent<UILabel>().printedSize.x;
@@ -614,9 +614,9 @@ namespace TopScene
 		private void SetSingleListImage(int girlNumber)
 		{
 			// Refreshes one row after a level-up without re-sorting. The cache entry is replaced
-			// with fresh data for this id.
+			// with fresh data for the girl this row shows.
 			var i = girlNumber;
-			var data = GirlSetting.GetRealGirlData(i);
+			var data = GirlSetting.GetRealGirlData(girlDataCache[i].id);
 			girlDataCache[i] = data;
 
 			// Tells Loop that a level-up happened this frame.
@@ -630,7 +630,7 @@ namespace TopScene
 			else if (data.level < data.maxLevel)
 			{
 				girlList[i].transform.Find("MaxLevel").GetComponent<UILabel>().text = "/" + data.maxLevel;
-				girlList[i].transform.Find("NowLevel").GetComponent<UILabel>().text = "" + UserData.GetGirlLevel(i);
+				girlList[i].transform.Find("NowLevel").GetComponent<UILabel>().text = "" + data.level;
 				float MaxLevelPosX = 490 - girlList[i].transform.Find("MaxLevel").GetComponent<UILabel>().printedSize.x;
 				girlList[i].transform.Find("NowLevel").localPosition = new Vector3(MaxLevelPosX, 22, 0);
 			}
@@ -801,7 +801,7 @@ namespace TopScene
 				UserData.SetGirlLevelUp(data.id);
 				BattleMemberController.ReloadGirlData(data.id);
 				Counter.SetPPSImage(Control.subLayouts["HeaderCounter"].transform.Find("HeaderCounter").gameObject);
-				SetSingleListImage(data.id);
+				SetSingleListImage(listNumber);
 				// The level-up pose plays for 0.5 s, only with effects on.
 				if (!animating[listNumber] && UserData.IsPowerUpEffectEnable())
 				{
