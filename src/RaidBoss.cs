@@ -334,6 +334,7 @@ public class RaidBoss {
             int helperCount = UnityEngine.Random.Range(1, 6);
             int attackPercent = UnityEngine.Random.Range(20, 40);
             int ownerPercent = UnityEngine.Random.Range(1, attackPercent);
+            attackPercent -= ownerPercent;
 
             BigInteger ownerDamage = new BigInteger(RaidBossSetting.GetBossMaxHpData(bossInfoBase.bossLevel)) * ownerPercent / 100;
             bossInfoBase.ownerTotalDamage = ownerDamage;
@@ -341,9 +342,9 @@ public class RaidBoss {
 
             int[] damagePercent = new int[helperCount];
 
-            // Each helper except the last takes a random part of what remains. The last helper
-            // gets the rest, so the helper shares add up to the starting percent. Example: 30
-            // split as 12 then 18.
+            // Each helper except the last takes a random part of what the owner leaves. The last
+            // helper gets the rest, so owner and helper shares add up to the starting percent.
+            // Example: 30 with the owner's 10 leaves 20, split as 12 then 8.
             for (int m = 1; m < helperCount; m++) {
                 damagePercent[m - 1] = UnityEngine.Random.Range(1, attackPercent);
                 if (damagePercent[m - 1] < 0) {
@@ -353,7 +354,6 @@ public class RaidBoss {
                 attackPercent -= damagePercent[m - 1];
             }
             damagePercent[helperCount - 1] = attackPercent;
-            attackPercent -= ownerPercent;
 
             bossInfoBase.helper = new HelperBase[10];
             bossInfoBase.helper[0] = new HelperBase();

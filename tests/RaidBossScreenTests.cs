@@ -152,10 +152,48 @@ public sealed class RaidBossScreenTests : IDisposable
 		game.Set ("GentlemanStone", "balance", 100);
 		game.Run ("click PopUp_Tarinai/PopUp_Peke", "click " + Summon + "BuyButton", "click " + Shop + "PopUp_kakunin/PopUp_Get");
 		Assert.Equal (new[] { "20⇒35%", "200", "[000000]現在：0ダイヤ" }, new[] { game.Shown (Summon + "Effective"), game.Shown (Summon + "Price"), game.Shown (Shop + "Scroll/Info/NowStone") });
-		// The slime takes 20% of its 100,000 HP from summon 2, and 5000 from the starting party.
+		// The slime takes 20% of its 100,000 HP from summon 2, 5000 from the starting party and 500
+		// from the bomb of the dragon's first item; the battle's meter ends where the server does.
+		game.Call ("UserData", "SetRaidBossStatusInt", "item1Level", 1);
 		game.Run ("click " + Shop + "Scroll/Header/History_HeaderBackToTop", "wait 1", "click " + Top + "SelfBoss/BossIs/Top_BossDataButtonBattle",
-			"click Layout_Top/PopUp_AttackKakunin/Popup_ButtonAttack", "wait 21", "click Layout_RaidBossBattle/Lose/Button_Back", "wait 1");
-		Assert.Equal ("[4c2401]　75,000", game.Shown (Top + "SelfBoss/BossIs/BossHp"));
+			"click Layout_Top/PopUp_AttackKakunin/Popup_ButtonAttack", "wait 21");
+		Assert.Equal (0.745f, X (game, "Layout_RaidBossBattle/EnemyData/Meter", "localScale"));
+		game.Run ("click Layout_RaidBossBattle/Lose/Button_Back", "wait 1");
+		Assert.Equal ("[4c2401]　74,500", game.Shown (Top + "SelfBoss/BossIs/BossHp"));
+	}
+
+	/// <summary>The x of an object's localPosition or localScale.</summary>
+	static float X (GameSession game, string path, string vector)
+	{
+		object go = game.Call ("UnityEngine.GameObject", "Find", path);
+		object transform = go.GetType ().GetProperty ("transform").GetValue (go);
+		object value = transform.GetType ().GetField (vector).GetValue (transform);
+		return (float)value.GetType ().GetField ("x").GetValue (value);
+	}
+
+	[Fact]
+	public void ATapDuringAStepOfTheDrawSkipsItOnce ()
+	{
+		const string Effect = "Layout_GachaEffect/";
+		GameSession game = Player ("taro");
+		game.Call ("UserData", "AddRaidBossGachaPoint", 1000);
+		// Taps while the mountain shakes (step 2), while the landed chests shake (step 4) and in the
+		// pause before they open (step 6): the first chest lands once and is sorted once.
+		game.Run ("click " + Top + "Button/Top_ButtonGacha", "wait 1", "click Layout_Gacha/Gacha_Button10", "wait 1",
+			"click " + Effect + "field", "click " + Effect + "field");
+		bool landed = false, sorted = false;
+		for (int step, frames4 = 0, frames6 = 0; (step = (int)game.Get ("RaidBossScene.RaidBossGachaEffectScript", "effectStep")) != 7; game.Run ("wait 0.03")) {
+			landed |= game.Active (Effect + "Treasure1/Treasure");
+			Assert.True (game.Active (Effect + "Treasure1/Treasure") || !landed);
+			sorted |= X (game, Effect + "Treasure1/Treasure", "localPosition") == -360;
+			Assert.True (X (game, Effect + "Treasure1/Treasure", "localPosition") == -360 || !sorted);
+			if (step == 4 && ++frames4 == 20 || step == 6 && ++frames6 == 5) {
+				game.Run ("click " + Effect + "field");
+			}
+		}
+		// The chests open one at a time, half a second each.
+		game.Run ("wait 2");
+		Assert.Equal (4, Enumerable.Range (1, 10).Count (i => game.Showing (Effect + "Treasure" + i + "/prizeIcon")));
 	}
 
 	/// <summary>Taps each button in turn, a second apart; each must be showing when tapped.</summary>

@@ -171,6 +171,34 @@ public sealed class RaidBossTests : IDisposable
 	}
 
 	[Fact]
+	public void ARequestFinishedByAHitSmallerThanTheFirstStillGivesItsPrize ()
+	{
+		GameSession game = new GameSession ("RaidBossScene");
+		Name (game, "taro");
+		while (((IList)game.Call ("UserData", "GetRequestAirFriend")).Count == 0) {
+			game.Call ("UserData", "SetRaidBossStatusInt", "nextAirRequestTime", 0);
+			game.Call ("RaidBoss", "ArrivesAirRequest");
+		}
+		game.Run ("wait 1");
+		game = new GameSession ("RaidBossScene", game.DataDir);
+		game.Run ("wait 1");
+		int level = Level (game.Shown (Row + "BossLevel"));
+		// Both summons and both bosses' second items at their top level take about 70% of the HP
+		// (items set alike for either boss); then the top girls' and third items finish it with less.
+		foreach (string item in new[] { "common1", "common2", "item2", "item5" }) {
+			game.Call ("UserData", "SetRaidBossStatusInt", item + "Level", 3);
+		}
+		Assert.False (Battle (game, Row + "Top_HelpListButtonAttack"));
+		game.Run ("click Layout_RaidBossBattle/Lose/Button_Back", "wait 1");
+		FullItems (game);
+		game.Call ("UserData", "SetRaidBossStatusInt", "common1Level", 0);
+		game.Call ("UserData", "SetRaidBossStatusInt", "common2Level", 0);
+		Assert.True (Battle (game, Row + "Top_HelpListButtonAttack"));
+		game.Run ("click Layout_RaidBossBattle/Win/dummy", "wait 1");
+		Assert.Equal ("獲得ポイント：" + (200 + 4 * (level - 1)) / 2 + "P", game.Shown ("Layout_PrizeGet/Normal/GetPoint"));
+	}
+
+	[Fact]
 	public void StaminaIsRefilledThroughTheDiamondWalletOnlyWhenPaid ()
 	{
 		GameSession game = new GameSession ("RaidBossScene");

@@ -131,7 +131,8 @@ namespace RaidBossScene
 		/// <summary>
 		/// A tap skips the running step by jumping straight to the next one. The steps that skip
 		/// ahead reset the sequencer or overwrite positions so a half-finished animation leaves no
-		/// stray state. At step 7 a tap only sets a flag, read at the next Step7 call. At 99 it
+		/// stray state; at steps 2, 4 and 6 the tap first stops the tween whose end would start the
+		/// next step again. At step 7 a tap only sets a flag, read at the next Step7 call. At 99 it
 		/// leaves for the results screen.
 		/// </summary>
 		void OnClick(){
@@ -140,18 +141,23 @@ namespace RaidBossScene
 				Step2();
 				break;
 			case 2:
+				net.talvira.cs.game.IndependentModules.Sequencer.Reset("fujiVibe");
+				Find("fuji").transform.localPosition = new Vector3(0,70,0);
+				LS.Sound.StopSE(1);
 				Step3();
 				break;
 			case 3:
 				Step4();
 				break;
 			case 4:
+				net.talvira.cs.game.IndependentModules.Sequencer.Reset("TreasureSort");
 				Step5();
 				break;
 			case 5:
 				Step6();
 				break;
 			case 6:
+				net.talvira.cs.game.IndependentModules.Sequencer.Reset("stepWait");
 				Step7();
 				break;
 			case 7:

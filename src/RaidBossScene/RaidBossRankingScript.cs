@@ -229,13 +229,13 @@ namespace RaidBossScene
             float addHeight = 0;
             int idx = 0;
             int pointCount = 0;
-            int point = 0;
+            int point = -1;
 
             foreach (RankingDataBase data in rankingData)
             {
                 idx++;
                 // Equal points share a rank: points 500, 500, 400 show ranks 1, 1, 3. The first
-                // row always opens a new rank unless its points are 0.
+                // row always opens a new rank.
                 if (point != data.point)
                 {
                     point = data.point;

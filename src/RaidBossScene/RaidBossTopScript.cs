@@ -162,7 +162,7 @@ namespace RaidBossScene
 			                           ()=>{
 				// Hand the current prizes over, then start a new dictionary so a second tap cannot
 				// send the same prizes again. The next SetListImage fills it again.
-				RaidBoss.AllPrizeGet(allPrizeList , selfBoss.bossLevel , selfBossInAllPrizeListFlag);
+				RaidBoss.AllPrizeGet(allPrizeList , selfBoss == null ? 0 : selfBoss.bossLevel , selfBossInAllPrizeListFlag);
 				allPrizeList = new Dictionary<int, int>();
 			}, UIButtonMessage.Trigger.OnClick);
 			
