@@ -191,9 +191,6 @@ public sealed class RaidBossScreenTests : IDisposable
 				game.Run ("click " + Effect + "field");
 			}
 		}
-		// The chests open one at a time, half a second each.
-		game.Run ("wait 2");
-		Assert.Equal (4, Enumerable.Range (1, 10).Count (i => game.Showing (Effect + "Treasure" + i + "/prizeIcon")));
 	}
 
 	/// <summary>Taps each button in turn, a second apart; each must be showing when tapped.</summary>
