@@ -1,4 +1,4 @@
-// Stand-in for the game server: the twelve raid-boss calls (notes/server-api.md), state kept in memory.
+// Stand-in for the game server: the twelve raid-boss calls, state kept in memory.
 // dotnet run --project stubs/GameServer -- --port 8080 [--campaign-seconds N] [--stamina-seconds N]; GET /advance?seconds=N moves its clock N seconds on.
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using System.Text.Json;
 using System.Web;
 using D = System.Collections.Generic.Dictionary<string, object>;
 
-// What src/RaidBossSetting.5.cs (the key and the boss HP table, shared with the game) needs.
+// What src/RaidBossSetting.KeyAndBossHp.cs (the key and the boss HP table, shared with the game) needs.
 public partial class RaidBossSetting
 {
     static Dictionary<int, string> bossMaxHpData = new Dictionary<int, string>();
