@@ -117,16 +117,16 @@ public class BattleMemberController{
         battleMember = new Dictionary<int, BattleMember>();
         BattleMemberIds = new Dictionary<int, int>();
 
-        int battleMemberIds = 0;
+        int memberKey = 0;
         // Ids run from 1 to maxId inclusive, and girls at level 0 are not in the party.
         for(int i=1; i<=GirlSetting.GirlId.maxId; i++){
             if(UserData.GetGirlLevel(i) == 0){
                 continue;
             }
-            battleMemberIds++;
-            battleMember[battleMemberIds] = new BattleMember(i);
+            memberKey++;
+            battleMember[memberKey] = new BattleMember(i);
 
-            BattleMemberIds[i] = battleMemberIds;
+            BattleMemberIds[i] = memberKey;
         }
         totalPPSWithoutExCharacterCache = new BigInteger("0");
         SetExCharacterAttack();

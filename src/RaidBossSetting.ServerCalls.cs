@@ -138,32 +138,32 @@ public partial class RaidBossSetting{
                         List<object> reinforcements = dictbossData["reinforcementIDs"] as List<object>;
                         List<RaidBoss.HelperBase> helperList = new List<RaidBoss.HelperBase>();
                         foreach(Dictionary<string, object> rein in reinforcements){
-                            RaidBoss.HelperBase base2 = new RaidBoss.HelperBase();
-                            base2.UUID = (string)rein["id"];
-                            if(base2.UUID == "" + playerId){
+                            RaidBoss.HelperBase helper = new RaidBoss.HelperBase();
+                            helper.UUID = (string)rein["id"];
+                            if(helper.UUID == "" + playerId){
                                 continue;
-                            }else if(base2.UUID == "TEST"){
+                            }else if(helper.UUID == "TEST"){
                                 continue;
-                            }else if(base2.UUID.Length >= 2 && base2.UUID.Substring(0, 2) == "A_"){
-                                base2.type = RaidBoss.FriendType.Air;
-                                base2.name = airFriends[base2.UUID];
+                            }else if(helper.UUID.Length >= 2 && helper.UUID.Substring(0, 2) == "A_"){
+                                helper.type = RaidBoss.FriendType.Air;
+                                helper.name = airFriends[helper.UUID];
                             }else{
-                                base2.type = RaidBoss.FriendType.Real;
-                                base2.name = (string)rein["name"];
+                                helper.type = RaidBoss.FriendType.Real;
+                                helper.name = (string)rein["name"];
                             }
 
-                            if(!totalAttackDamage.ContainsKey(base2.UUID)){
-                                base2.attackCount = 0;
-                                base2.totalDamage = new ScottGarland.BigInteger("0");
+                            if(!totalAttackDamage.ContainsKey(helper.UUID)){
+                                helper.attackCount = 0;
+                                helper.totalDamage = new ScottGarland.BigInteger("0");
                             }else{
-                                base2.attackCount = totalAttackCount[base2.UUID];
-                                base2.totalDamage = totalAttackDamage[base2.UUID];
+                                helper.attackCount = totalAttackCount[helper.UUID];
+                                helper.totalDamage = totalAttackDamage[helper.UUID];
                             }
                             if(rein.ContainsKey("unixtime")){
-                                base2.airAttackTime = (int)((long)rein["unixtime"]);
+                                helper.airAttackTime = (int)((long)rein["unixtime"]);
                             }
 
-                            helperList.Add(base2);
+                            helperList.Add(helper);
                         }
                         if(helperList.Count > 0){
                             raidBossInformation.helper = helperList.ToArray();
@@ -220,31 +220,31 @@ public partial class RaidBossSetting{
                         List<object> reinforcements = dictbossData["reinforcementIDs"] as List<object>;
                         List<RaidBoss.HelperBase> helperList = new List<RaidBoss.HelperBase>();
                         foreach(Dictionary<string, object> rein in reinforcements){
-                            RaidBoss.HelperBase base2 = new RaidBoss.HelperBase();
-                            base2.UUID = (string)rein["id"];
-                            if(base2.UUID == information.ownerUUID){
+                            RaidBoss.HelperBase helper = new RaidBoss.HelperBase();
+                            helper.UUID = (string)rein["id"];
+                            if(helper.UUID == information.ownerUUID){
                                 continue;
-                            }else if(base2.UUID == "TEST"){
+                            }else if(helper.UUID == "TEST"){
                                 continue;
-                            }else if(base2.UUID.Length >= 2 && base2.UUID.Substring(0, 2) == "A_"){
-                                base2.type = RaidBoss.FriendType.Air;
-                                base2.name = airFriends[base2.UUID];
+                            }else if(helper.UUID.Length >= 2 && helper.UUID.Substring(0, 2) == "A_"){
+                                helper.type = RaidBoss.FriendType.Air;
+                                helper.name = airFriends[helper.UUID];
                             }else{
-                                base2.type = RaidBoss.FriendType.Real;
-                                base2.name = (string)rein["name"];
+                                helper.type = RaidBoss.FriendType.Real;
+                                helper.name = (string)rein["name"];
                             }
-                            if(!totalAttackDamage.ContainsKey(base2.UUID)){
-                                base2.attackCount = 0;
-                                base2.totalDamage = new ScottGarland.BigInteger("0");
+                            if(!totalAttackDamage.ContainsKey(helper.UUID)){
+                                helper.attackCount = 0;
+                                helper.totalDamage = new ScottGarland.BigInteger("0");
                             }else{
-                                base2.attackCount = totalAttackCount[base2.UUID];
-                                base2.totalDamage = totalAttackDamage[base2.UUID];
+                                helper.attackCount = totalAttackCount[helper.UUID];
+                                helper.totalDamage = totalAttackDamage[helper.UUID];
                             }
                             if(rein.ContainsKey("unixtime")){
-                                base2.airAttackTime = (int)((long)rein["unixtime"]);
+                                helper.airAttackTime = (int)((long)rein["unixtime"]);
                             }
 
-                            helperList.Add(base2);
+                            helperList.Add(helper);
                         }
                         if(helperList.Count > 0){
                             information.helper = helperList.ToArray();
@@ -334,29 +334,29 @@ public partial class RaidBossSetting{
                         List<object> reinforcements = raidbossData["reinforcements"] as List<object>;
                         List<RaidBoss.HelperBase> helperList = new List<RaidBoss.HelperBase>();
                         foreach(Dictionary<string, object> rein in reinforcements){
-                            RaidBoss.HelperBase base2 = new RaidBoss.HelperBase();
-                            base2.UUID = (string)rein["id"];
-                            if(base2.UUID == "" + playerId){
+                            RaidBoss.HelperBase helper = new RaidBoss.HelperBase();
+                            helper.UUID = (string)rein["id"];
+                            if(helper.UUID == "" + playerId){
                                 continue;
-                            }else if(base2.UUID == "TEST"){
+                            }else if(helper.UUID == "TEST"){
                                 continue;
-                            }else if(base2.UUID.Length >= 2 && base2.UUID.Substring(0, 2) == "A_"){
-                                base2.type = RaidBoss.FriendType.Air;
-                                base2.name = airFriends[base2.UUID];
+                            }else if(helper.UUID.Length >= 2 && helper.UUID.Substring(0, 2) == "A_"){
+                                helper.type = RaidBoss.FriendType.Air;
+                                helper.name = airFriends[helper.UUID];
                             }else{
-                                base2.type = RaidBoss.FriendType.Real;
-                                base2.name = (string)rein["name"];
+                                helper.type = RaidBoss.FriendType.Real;
+                                helper.name = (string)rein["name"];
                             }
 
-                            if(!totalAttackDamage.ContainsKey(base2.UUID)){
-                                base2.attackCount = 0;
-                                base2.totalDamage = new ScottGarland.BigInteger("0");
+                            if(!totalAttackDamage.ContainsKey(helper.UUID)){
+                                helper.attackCount = 0;
+                                helper.totalDamage = new ScottGarland.BigInteger("0");
                             }else{
-                                base2.attackCount = totalAttackCount[base2.UUID];
-                                base2.totalDamage = totalAttackDamage[base2.UUID];
+                                helper.attackCount = totalAttackCount[helper.UUID];
+                                helper.totalDamage = totalAttackDamage[helper.UUID];
                             }
 
-                            helperList.Add(base2);
+                            helperList.Add(helper);
                         }
                         if(helperList.Count > 0){
                             raidBossInformation.helper = helperList.ToArray();
@@ -409,28 +409,28 @@ public partial class RaidBossSetting{
                         List<object> reinforcements = raidbossData["reinforcements"] as List<object>;
                         List<RaidBoss.HelperBase> helperList = new List<RaidBoss.HelperBase>();
                         foreach(Dictionary<string, object> rein in reinforcements){
-                            RaidBoss.HelperBase base2 = new RaidBoss.HelperBase();
-                            base2.UUID = (string)rein["id"];
-                            if(base2.UUID == information.ownerUUID){
+                            RaidBoss.HelperBase helper = new RaidBoss.HelperBase();
+                            helper.UUID = (string)rein["id"];
+                            if(helper.UUID == information.ownerUUID){
                                 continue;
-                            }else if(base2.UUID == "TEST"){
+                            }else if(helper.UUID == "TEST"){
                                 continue;
-                            }else if(base2.UUID.Length >= 2 && base2.UUID.Substring(0, 2) == "A_"){
-                                base2.type = RaidBoss.FriendType.Air;
-                                base2.name = airFriends[base2.UUID];
+                            }else if(helper.UUID.Length >= 2 && helper.UUID.Substring(0, 2) == "A_"){
+                                helper.type = RaidBoss.FriendType.Air;
+                                helper.name = airFriends[helper.UUID];
                             }else{
-                                base2.type = RaidBoss.FriendType.Real;
-                                base2.name = (string)rein["name"];
+                                helper.type = RaidBoss.FriendType.Real;
+                                helper.name = (string)rein["name"];
                             }
-                            if(!totalAttackDamage.ContainsKey(base2.UUID)){
-                                base2.attackCount = 0;
-                                base2.totalDamage = new ScottGarland.BigInteger("0");
+                            if(!totalAttackDamage.ContainsKey(helper.UUID)){
+                                helper.attackCount = 0;
+                                helper.totalDamage = new ScottGarland.BigInteger("0");
                             }else{
-                                base2.attackCount = totalAttackCount[base2.UUID];
-                                base2.totalDamage = totalAttackDamage[base2.UUID];
+                                helper.attackCount = totalAttackCount[helper.UUID];
+                                helper.totalDamage = totalAttackDamage[helper.UUID];
                             }
 
-                            helperList.Add(base2);
+                            helperList.Add(helper);
                         }
                         if(helperList.Count > 0){
                             information.helper = helperList.ToArray();
@@ -623,14 +623,14 @@ public partial class RaidBossSetting{
             try{
                 List<object> dataList = obj["rows"] as List<object>;
                 int count = 0;
-                foreach (object raidBoss in dataList) {
+                foreach (object row in dataList) {
                     count++;
-                    Dictionary<string, object> raidbossData = raidBoss as Dictionary<string, object>;
+                    Dictionary<string, object> rowData = row as Dictionary<string, object>;
                     RaidBoss.RankingDataBase rankingData = new RaidBoss.RankingDataBase();
                     rankingData.rank = count;
-                    rankingData.playerId = (string)raidbossData["playerId"];
-                    rankingData.name = (string)raidbossData["name"];
-                    rankingData.point = int.Parse((string)raidbossData["point"]);
+                    rankingData.playerId = (string)rowData["playerId"];
+                    rankingData.name = (string)rowData["name"];
+                    rankingData.point = int.Parse((string)rowData["point"]);
                     datas.Add(rankingData);
                     if(datas.Count > 300){
                         break;

@@ -149,15 +149,15 @@ public class UserData
 	public static void SaveGirlTotalDamage (int girlId, BigInteger addDamage)
 	{
 		BigInteger damage = new BigInteger (girlTotalDamage [girlId] == string.Empty ? "0" : girlTotalDamage [girlId]);
-		BigInteger valMin = damage + addDamage;
+		BigInteger valGirl = damage + addDamage;
 		
 		// Caps the value at 72 nines. Any result of 72 or more digits is stored as that fixed
 		// value, so the count stops growing there.
-		if (valMin.ToString ().Length >= 72) {
+		if (valGirl.ToString ().Length >= 72) {
 			//BigIntegerの最大値 72桁 にしておく
-			valMin = new BigInteger ("999999999999999999999999999999999999999999999999999999999999999999999999");
+			valGirl = new BigInteger ("999999999999999999999999999999999999999999999999999999999999999999999999");
 		}
-		girlTotalDamage [girlId] = valMin.ToString ();
+		girlTotalDamage [girlId] = valGirl.ToString ();
 	}
 
 	/// <summary>
@@ -678,8 +678,8 @@ public class UserData
 		userStatusBool["kakusanTreasure"] = true;
 		BigInteger kakusanGold = GetKakusanBoostGold ();
 		// One hour of the current points per second. With PPS 10 this adds 36000.
-		BigInteger kakusanOnePercent = BattleMemberController.GetTotalPPS () * (BigInteger)(60 * 60); //PPH　つまり１時間分のポイント
-		userStatusString["kakusanGold"] = (kakusanGold + kakusanOnePercent).ToString ();
+		BigInteger kakusanOneHourGold = BattleMemberController.GetTotalPPS () * (BigInteger)(60 * 60); //PPH　つまり１時間分のポイント
+		userStatusString["kakusanGold"] = (kakusanGold + kakusanOneHourGold).ToString ();
 	}
 	
 	/// <summary>
@@ -1412,19 +1412,19 @@ public class UserData
 		// Builds a buy order with the highest cost first, each entry not yet chosen. If all are
 		// chosen, a blank entry with cost 0 is added.
 		for(int j=1; j<=BuyList.Count; j++){
-			GirlSetting.RealGirlData min = new GirlSetting.RealGirlData();
-			min.firstCost = 0;
+			GirlSetting.RealGirlData max = new GirlSetting.RealGirlData();
+			max.firstCost = 0;
 			
-			foreach(GirlSetting.RealGirlData list in BuyList){
-				if (min.firstCost < list.firstCost) {
-					if(EnableBuyList.IndexOf(list) != -1){
+			foreach(GirlSetting.RealGirlData girl in BuyList){
+				if (max.firstCost < girl.firstCost) {
+					if(EnableBuyList.IndexOf(girl) != -1){
 						continue;
 					}
 					
-					min = list;
+					max = girl;
 				}
 			}
-			EnableBuyList.Add(min);
+			EnableBuyList.Add(max);
 		}
 		
 		foreach(GirlSetting.RealGirlData data in EnableBuyList){
@@ -1476,19 +1476,19 @@ public class UserData
 		}
 		
 		for(int j=1; j<=AbleList.Count; j++){
-			GirlSetting.RealGirlData min = new GirlSetting.RealGirlData();
-			min.limitOverCost = 0;
+			GirlSetting.RealGirlData max = new GirlSetting.RealGirlData();
+			max.limitOverCost = 0;
 			
-			foreach(GirlSetting.RealGirlData list in AbleList){
-				if (min.limitOverCost < list.limitOverCost) {
-					if(EnableBuyList.IndexOf(list) != -1){
+			foreach(GirlSetting.RealGirlData girl in AbleList){
+				if (max.limitOverCost < girl.limitOverCost) {
+					if(EnableBuyList.IndexOf(girl) != -1){
 						continue;
 					}
 					
-					min = list;
+					max = girl;
 				}
 			}
-			EnableBuyList.Add(min);
+			EnableBuyList.Add(max);
 		}
 		
 		//購入可能から可能な限り買う
@@ -1534,19 +1534,19 @@ public class UserData
 		}
 		
 		for(int j=1; j<=AbleList.Count; j++){
-			GirlSetting.RealGirlData min = new GirlSetting.RealGirlData();
-			min.nextLevelCost = 0;
+			GirlSetting.RealGirlData max = new GirlSetting.RealGirlData();
+			max.nextLevelCost = 0;
 			
-			foreach(GirlSetting.RealGirlData list in AbleList){
-				if (min.nextLevelCost < list.nextLevelCost) {
-					if(EnableBuyList.IndexOf(list) != -1){
+			foreach(GirlSetting.RealGirlData girl in AbleList){
+				if (max.nextLevelCost < girl.nextLevelCost) {
+					if(EnableBuyList.IndexOf(girl) != -1){
 						continue;
 					}
 					
-					min = list;
+					max = girl;
 				}
 			}
-			EnableBuyList.Add(min);
+			EnableBuyList.Add(max);
 		}
 		
 		//購入可能から可能な限り買う

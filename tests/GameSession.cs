@@ -38,7 +38,7 @@ public sealed class GameSession
 		game = context.LoadFromAssemblyName (new AssemblyName ("Game"));
 		execute = host.GetType ("Program").GetMethod ("Execute");
 		host.GetType ("Program").GetMethod ("Start").Invoke (null, new object[] { scene });
-		Errors ();
+		AssertNoErrors ();
 	}
 
 	/// <summary>Runs host commands and returns what they print; fails on anything the game threw.</summary>
@@ -48,7 +48,7 @@ public sealed class GameSession
 		foreach (string command in commands) {
 			output.Append ((string)execute.Invoke (null, new object[] { command }));
 		}
-		Errors ();
+		AssertNoErrors ();
 		return output.ToString ();
 	}
 
@@ -100,7 +100,7 @@ public sealed class GameSession
 		return Activator.CreateInstance (game.GetType ("ScottGarland.BigInteger"), value);
 	}
 
-	void Errors ()
+	void AssertNoErrors ()
 	{
 		IList errors = (IList)Get ("UnityEngine.SceneRunner", "errors");
 		Assert.True (errors.Count == 0, string.Join ("\n", errors.Cast<object> ()));

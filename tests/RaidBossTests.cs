@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// The raid-boss jobs, each against its own game server stand-in. The game runs at a local noon
-/// here, because friends' requests never come from 2:00 to 7:59 (RaidBoss.cs:247).
+/// here, because friends' requests never come from 2:00 to 7:59 (RaidBoss.ArrivesAirRequest).
 /// </summary>
 public sealed class RaidBossTests : IDisposable
 {

@@ -18,7 +18,7 @@ public LibraryScript(string layoutName):base(layoutName){}
 	/// Static, so the chosen tab survives leaving the scene; OnChangeScenery redraws whichever tab
 	/// was open last.
 	/// </summary>
-	public static string viewIngPage="map";
+	public static string viewingPage="map";
 	/// <summary>
 	/// Seconds until the next periodic redraw of the ranking or log tab; being static, the
 	/// countdown carries over between visits.
@@ -28,23 +28,23 @@ public LibraryScript(string layoutName):base(layoutName){}
 	public  void Initialize(){
 		BottomButtons.Initialize(com.dornetro.unityLibraries.LS.Control.subLayouts["BottomButtons"].transform.Find("BottomButton").gameObject);
 		com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(this.Find("LeftColumn/Map"), new Action(delegate () {
-			viewIngPage="map";
+			viewingPage="map";
 			SetImages();
 		}), UIButtonMessage.Trigger.OnClick);
 		com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(this.Find("LeftColumn/Boss"), new Action(delegate () {
-			viewIngPage="boss";
+			viewingPage="boss";
 			SetImages();
 		}), UIButtonMessage.Trigger.OnClick);
 		com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(this.Find("LeftColumn/Monster"), new Action(delegate () {
-			viewIngPage="monster";
+			viewingPage="monster";
 			SetImages();
 		}), UIButtonMessage.Trigger.OnClick);
 		com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(this.Find("LeftColumn/Ranking"), new Action(delegate () {
-			viewIngPage="ranking";
+			viewingPage="ranking";
 			SetImages();
 		}), UIButtonMessage.Trigger.OnClick);
 		com.dornetro.unityLibraries.LS.ClickEvent.SetOnClickEvent(this.Find("LeftColumn/Log"), new Action(delegate () {
-			viewIngPage="log";
+			viewingPage="log";
 			SetImages();
 		}), UIButtonMessage.Trigger.OnClick);
 		// 広告リンク
@@ -98,7 +98,7 @@ public LibraryScript(string layoutName):base(layoutName){}
 		rankingUpdateWait-=Time.deltaTime;
 		if(rankingUpdateWait<0){
 			rankingUpdateWait=3;
-			switch(viewIngPage){
+			switch(viewingPage){
 			case "ranking":
 				SetRankingImages();
 				break;
@@ -116,7 +116,7 @@ public LibraryScript(string layoutName):base(layoutName){}
 	/// return before drawing anything.
 	/// </summary>
 	private void SetImages(){
-		switch(viewIngPage){
+		switch(viewingPage){
 		case "map":
 			SetMapImages();	
 			break;
@@ -284,18 +284,18 @@ public LibraryScript(string layoutName):base(layoutName){}
 		// enemy image files for every stage from 1 to 30.
 		for(int i=1;i<=30;i++){
 			for(int n=1;n<=10;n++){
-				GameObject newBossList;
+				GameObject newMonster;
 				if(com.dornetro.unityLibraries.LS.Control.layouts["Library"].transform.Find("Monster/ItemList/List_"+(i)+"_"+(n))==null){
-					newBossList=UnityEngine.Object.Instantiate(ItemListBase) as GameObject;
-					newBossList.transform.parent=this.Find("Monster/ItemList").transform;
-					newBossList.name="List_"+(i)+"_"+(n);
-					newBossList.transform.localScale=new Vector3(1f,1f,1f);
+					newMonster=UnityEngine.Object.Instantiate(ItemListBase) as GameObject;
+					newMonster.transform.parent=this.Find("Monster/ItemList").transform;
+					newMonster.name="List_"+(i)+"_"+(n);
+					newMonster.transform.localScale=new Vector3(1f,1f,1f);
 				}
 				else{
-					newBossList=this.Find("Monster/ItemList/List_"+(i)+"_"+(n));
+					newMonster=this.Find("Monster/ItemList/List_"+(i)+"_"+(n));
 				}
 				string tmpImageFile=StageSetting.stageSetting[i].enemyImageFile[n-1];
-                Transform t=newBossList.transform;
+                Transform t=newMonster.transform;
 				// Every monster of a fully cleared stage shows. In the stage being played, a
 				// monster shows once it is among the first GetClearEnemyCount() enemies spawned.
 				if(UserData.GetClearStageId()>=i){
@@ -312,11 +312,11 @@ public LibraryScript(string layoutName):base(layoutName){}
 					t.Find("Monster_Hateri").gameObject.SetActive(true);
 					t.Find("Image").gameObject.SetActive(false);
 				}
-				newBossList.SetActive(true);
+				newMonster.SetActive(true);
 				// Five columns 150 apart starting at x=-290, and rows 150 apart from y=130. The
 				// last cell, 299, is column 4 (x=310) in row 59 (y=-8720), so the banner lands at
 				// -8880.
-				newBossList.transform.localPosition=new Vector3((-290+(cell%5)*150),130-(cell/5)*150,0f);
+				newMonster.transform.localPosition=new Vector3((-290+(cell%5)*150),130-(cell/5)*150,0f);
 				lastPosY=130-(cell/5)*150;
 				cell++;
 			}
@@ -440,8 +440,8 @@ public LibraryScript(string layoutName):base(layoutName){}
 			// Each bar shows its day's share of the best day in whole percent, through integer
 			// division. A day of 450 against a best of 900 gives 50, then scale 0.5. When every
 			// day is 0, all bars are 0 instead of dividing by zero.
-			BigInteger parcent=(maxPoint==(BigInteger)0)?new BigInteger("0"):lastData[i]*100/maxPoint;
-			float f=float.Parse(parcent.ToString());
+			BigInteger percent=(maxPoint==(BigInteger)0)?new BigInteger("0"):lastData[i]*100/maxPoint;
+			float f=float.Parse(percent.ToString());
 			f=f/100;
 			Find("Log/ItemList/List_"+i+"/Meter").transform.localScale=new Vector3(f,1,1);
 		}

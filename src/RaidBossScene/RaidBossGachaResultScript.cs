@@ -29,7 +29,7 @@ namespace RaidBossScene
 			},UIButtonMessage.Trigger.OnClick);
 			
 			LS.ClickEvent.SetOnClickEvent(Find("Button/GachaResult_ButtonKakunin"), ()=>{
-				LibraryScene.LibraryScript.viewIngPage = "ranking";
+				LibraryScene.LibraryScript.viewingPage = "ranking";
 				LS.SceneControl.ChangeSceneWithBlackOut("LibraryScene","Library");
 			},UIButtonMessage.Trigger.OnClick);
 		}
@@ -82,7 +82,7 @@ namespace RaidBossScene
 			LS.Control.SetChildrenActive(Find("Scroll/List").gameObject, false);
 
 			int i=0;
-			foreach (RaidBoss.RaidBossPrizeSettingBase order in UserData.receivedRaidBossGacha) {
+			foreach (RaidBoss.RaidBossPrizeSettingBase prize in UserData.receivedRaidBossGacha) {
 				i++;
 
 				UnityEngine.GameObject newPrize;
@@ -99,19 +99,19 @@ namespace RaidBossScene
 				float position = -270 - (i-1)*150;
 				itemListEndPosition = position;
 				newPrize.transform.localPosition = new UnityEngine.Vector3(0,position,0);
-				switch( order.type ){
+				switch( prize.type ){
 				case RaidBoss.RaidBossPrizeType.Gold:
 					newPrize.transform.Find("Data").gameObject.SetActive(false);
 					newPrize.transform.Find("Gold").gameObject.SetActive(true);
 					newPrize.transform.Find("GachaResult_ListGold").gameObject.SetActive(true);
-					newPrize.transform.Find("Title").GetComponent<UILabel>().text = "[000000]"+order.goldSecond+"秒分の[936a14]ゴールド";
+					newPrize.transform.Find("Title").GetComponent<UILabel>().text = "[000000]"+prize.goldSecond+"秒分の[936a14]ゴールド";
 					// Gold is shown as the pre-draw points per second times the prize seconds,
 					// e.g. 50/s for 300 seconds shows 15000.
-					newPrize.transform.Find("Gold").GetComponent<UILabel>().text = Counter.BigIntNumberFormat(beforPPS*order.goldSecond,1);
+					newPrize.transform.Find("Gold").GetComponent<UILabel>().text = Counter.BigIntNumberFormat(beforPPS*prize.goldSecond,1);
 					// Icon tiers: 300 seconds or more, 180 to 299, and below 180.
-					if( order.goldSecond>=300 ){
+					if( prize.goldSecond>=300 ){
 						newPrize.transform.Find("Icon").GetComponent<UISprite>().spriteName = "Icon_Gold3";
-					} else if( order.goldSecond>=180 ){
+					} else if( prize.goldSecond>=180 ){
 						newPrize.transform.Find("Icon").GetComponent<UISprite>().spriteName = "Icon_Gold2";
 					} else {
 						newPrize.transform.Find("Icon").GetComponent<UISprite>().spriteName = "Icon_Gold1";
@@ -124,11 +124,11 @@ namespace RaidBossScene
 					newPrize.transform.Find("Title").GetComponent<UILabel>().text = "[b22727]攻撃力UP";
 					// Target 0 means the boost applies to every normal character; any other value
 					// is a character id.
-					if( order.boosterTarget==0 ){
+					if( prize.boosterTarget==0 ){
 						newPrize.transform.Find("Icon").GetComponent<UISprite>().spriteName = "Icon_allMember";
-						newPrize.transform.Find("Data").GetComponent<UILabel>().text = "通常キャラ全員　"+order.boosterEffective+"%UP";
+						newPrize.transform.Find("Data").GetComponent<UILabel>().text = "通常キャラ全員　"+prize.boosterEffective+"%UP";
 					} else {
-						int girlId = order.boosterTarget;
+						int girlId = prize.boosterTarget;
 						// When a bonus character is unlocked, the icon id is shifted to that
 						// character's sprite; the label name still uses the unshifted
 						// boosterTarget.
@@ -151,7 +151,7 @@ namespace RaidBossScene
 							girlId+=22;
 						}
 						newPrize.transform.Find("Icon").GetComponent<UISprite>().spriteName = "Icon_girl"+girlId;
-						newPrize.transform.Find("Data").GetComponent<UILabel>().text = GirlSetting.GetRealGirlData(order.boosterTarget).name+"　"+order.boosterEffective+"%UP";
+						newPrize.transform.Find("Data").GetComponent<UILabel>().text = GirlSetting.GetRealGirlData(prize.boosterTarget).name+"　"+prize.boosterEffective+"%UP";
 					}
 	
 					break;

@@ -18,7 +18,7 @@ namespace RaidBossScene
 			},UIButtonMessage.Trigger.OnClick);
 
 			LS.ClickEvent.SetOnClickEvent(Find("Gacha_ButtonKakunin"), ()=>{
-				LibraryScene.LibraryScript.viewIngPage = "ranking";
+				LibraryScene.LibraryScript.viewingPage = "ranking";
 				LS.SceneControl.ChangeSceneWithBlackOut("LibraryScene","Library");
 			},UIButtonMessage.Trigger.OnClick);
 

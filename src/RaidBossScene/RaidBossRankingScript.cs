@@ -226,9 +226,9 @@ namespace RaidBossScene
             // All old rows are hidden first, so a shorter list leaves no rows from a longer
             // earlier one.
             Control.SetChildrenActive(Control.layouts["RaidBossRanking"].transform.Find("Scroll/Ranking/List").gameObject, false);
-            float addHeight = 0;
+            float lastRowY = 0;
             int idx = 0;
-            int pointCount = 0;
+            int rank = 0;
             int point = -1;
 
             foreach (RankingDataBase data in rankingData)
@@ -239,7 +239,7 @@ namespace RaidBossScene
                 if (point != data.point)
                 {
                     point = data.point;
-                    pointCount = idx;
+                    rank = idx;
                 }
                 GameObject tmp;
                 if (Control.layouts["RaidBossRanking"].transform.Find("Scroll/Ranking/List/list_" + idx) == null)
@@ -257,15 +257,15 @@ namespace RaidBossScene
                 // Rows start below the header, 66 units apart: row 1 at -238, row 2 at -304.
                 float listHeight = -172 - (idx * 66);
 
-                addHeight = listHeight;
+                lastRowY = listHeight;
 
                 tmp.transform.localPosition = new Vector3(0, listHeight, 0);
                 tmp.transform.Find("Name").GetComponent<UILabel>().text = RaidBossSetting.CheckNGWord(data.name);
                 tmp.transform.Find("Point").GetComponent<UILabel>().text = "" + data.point;
-                tmp.transform.Find("Rank").GetComponent<UILabel>().text = "" + pointCount + ".";
-                if (pointCount < 4)
+                tmp.transform.Find("Rank").GetComponent<UILabel>().text = "" + rank + ".";
+                if (rank < 4)
                 {
-                    tmp.transform.Find("RankIcon").GetComponent<UISprite>().spriteName = "Ranking_Rank" + pointCount + "Icon";
+                    tmp.transform.Find("RankIcon").GetComponent<UISprite>().spriteName = "Ranking_Rank" + rank + "Icon";
                     tmp.transform.Find("RankIcon").gameObject.SetActive(true);
                 }
                 else
@@ -280,8 +280,8 @@ namespace RaidBossScene
             }
             Find("Scroll/Ranking/dummy").SetActive(true);
             // The dummy is placed 120 below the last row so the scroll area reaches past it; with
-            // no rows addHeight stays 0 and it sits at -120.
-            Find("Scroll/Ranking/dummy").transform.localPosition = new Vector3(0, addHeight - 120, 0);
+            // no rows lastRowY stays 0 and it sits at -120.
+            Find("Scroll/Ranking/dummy").transform.localPosition = new Vector3(0, lastRowY - 120, 0);
         }
 
     }

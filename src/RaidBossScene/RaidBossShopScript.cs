@@ -130,22 +130,22 @@ namespace RaidBossScene
             Find("Scroll/Item/Item4/Info").GetComponent<UILabel>().text = string.Empty + RaidBossSetting.itemEffective[4][UserData.GetRaidBossStatusInt("item4Level") + 1] + "倍";
             Find("Scroll/Item/Item5/Info").GetComponent<UILabel>().text = string.Empty + RaidBossSetting.itemEffective[5][UserData.GetRaidBossStatusInt("item5Level") + 1] + "％";
             Find("Scroll/Item/Item6/Info").GetComponent<UILabel>().text = string.Empty + RaidBossSetting.itemEffective[6][UserData.GetRaidBossStatusInt("item6Level") + 1] + "倍";
-            int hoge1 = RaidBossSetting.itemEffective[1][UserData.GetRaidBossStatusInt("item1Level")];
-            int hoge2 = RaidBossSetting.itemEffective[4][UserData.GetRaidBossStatusInt("item4Level")];
+            int item1Effective = RaidBossSetting.itemEffective[1][UserData.GetRaidBossStatusInt("item1Level")];
+            int item4Effective = RaidBossSetting.itemEffective[4][UserData.GetRaidBossStatusInt("item4Level")];
             // A value of 1 for items 1 and 4 is displayed as 0, so the un-upgraded multiplier
             // reads "0 ⇒ n倍" instead of "1 ⇒ n倍".
-            if (hoge1 == 1)
+            if (item1Effective == 1)
             {
-                hoge1 = 0;
+                item1Effective = 0;
             }
-            if (hoge2 == 1)
+            if (item4Effective == 1)
             {
-                hoge2 = 0;
+                item4Effective = 0;
             }
-            Find("Scroll/Item/Item1/Effective").GetComponent<UILabel>().text = string.Empty + hoge1 + " ⇒ " + RaidBossSetting.itemEffective[1][UserData.GetRaidBossStatusInt("item1Level") + 1] + "倍";
+            Find("Scroll/Item/Item1/Effective").GetComponent<UILabel>().text = string.Empty + item1Effective + " ⇒ " + RaidBossSetting.itemEffective[1][UserData.GetRaidBossStatusInt("item1Level") + 1] + "倍";
             Find("Scroll/Item/Item2/Effective").GetComponent<UILabel>().text = string.Empty + RaidBossSetting.itemEffective[2][UserData.GetRaidBossStatusInt("item2Level")] + " ⇒ " + RaidBossSetting.itemEffective[2][UserData.GetRaidBossStatusInt("item2Level") + 1] + "％";
             Find("Scroll/Item/Item3/Effective").GetComponent<UILabel>().text = string.Empty + RaidBossSetting.itemEffective[3][UserData.GetRaidBossStatusInt("item3Level")] + " ⇒ " + RaidBossSetting.itemEffective[3][UserData.GetRaidBossStatusInt("item3Level") + 1] + "倍";
-            Find("Scroll/Item/Item4/Effective").GetComponent<UILabel>().text = string.Empty + hoge2 + " ⇒ " + RaidBossSetting.itemEffective[4][UserData.GetRaidBossStatusInt("item4Level") + 1] + "倍";
+            Find("Scroll/Item/Item4/Effective").GetComponent<UILabel>().text = string.Empty + item4Effective + " ⇒ " + RaidBossSetting.itemEffective[4][UserData.GetRaidBossStatusInt("item4Level") + 1] + "倍";
             Find("Scroll/Item/Item5/Effective").GetComponent<UILabel>().text = string.Empty + RaidBossSetting.itemEffective[5][UserData.GetRaidBossStatusInt("item5Level")] + " ⇒ " + RaidBossSetting.itemEffective[5][UserData.GetRaidBossStatusInt("item5Level") + 1] + "％";
             Find("Scroll/Item/Item6/Effective").GetComponent<UILabel>().text = string.Empty + RaidBossSetting.itemEffective[6][UserData.GetRaidBossStatusInt("item6Level")] + " ⇒ " + RaidBossSetting.itemEffective[6][UserData.GetRaidBossStatusInt("item6Level") + 1] + "倍";
         }

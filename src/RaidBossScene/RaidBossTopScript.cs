@@ -606,9 +606,9 @@ namespace RaidBossScene
 
 			//request
 			float requestBaseY = 0;
-			GameObject parent = Control.layouts["RaidBossTop"].transform.Find("Scroll/RequestList/RequestListBase").gameObject;
+			GameObject requestListBase = Control.layouts["RaidBossTop"].transform.Find("Scroll/RequestList/RequestListBase").gameObject;
 			// The template row stays inactive. Visible rows are clones of it.
-			parent.SetActive(false);
+			requestListBase.SetActive(false);
 			requestBoss = RaidBoss.GetRequestBossList();
 			
 			// Hide all existing rows first. Only rows filled below are made active again, so
@@ -641,7 +641,7 @@ namespace RaidBossScene
 				realIndex ++;
 				GameObject go;
 				if(Control.layouts["RaidBossTop"].transform.Find("Scroll/RequestList/List/list_"+realIndex) == null){
-					go = GameObject.Instantiate(parent) as GameObject;
+					go = GameObject.Instantiate(requestListBase) as GameObject;
 					go.transform.parent = Control.layouts["RaidBossTop"].transform.Find("Scroll/RequestList/List");
 					go.name = "list_"+realIndex;
 					go.transform.localScale = new Vector3(1f,1,1);

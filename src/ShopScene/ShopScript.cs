@@ -95,29 +95,29 @@ namespace ShopScene {
         private void SetListImages() {
             for (int i = 1; i <= 5; i++) {
                 // Special characters use ids 21 to 25, offset by 20 from the list slot.
-                var eXgirlData = GirlSetting.GetRealGirlData(i + 20);
-                Find("Scroll/ExChara" + i + "/exChara_notbuy").SetActive(eXgirlData.level == 0);
-                if (eXgirlData.level == 0) { Find("Scroll/ExChara" + i + "/CharacterImage").GetComponent<UISprite>().spriteName = eXgirlData.fileName + "_a"; }
-                else if (eXgirlData.limitOverLevel == 2) { Find("Scroll/ExChara" + i + "/CharacterImage").GetComponent<UISprite>().spriteName = eXgirlData.fileName + "_a"; } 
-                else { Find("Scroll/ExChara" + i + "/CharacterImage").GetComponent<UISprite>().spriteName = eXgirlData.fileName + "_a"; }
+                var exGirlData = GirlSetting.GetRealGirlData(i + 20);
+                Find("Scroll/ExChara" + i + "/exChara_notbuy").SetActive(exGirlData.level == 0);
+                if (exGirlData.level == 0) { Find("Scroll/ExChara" + i + "/CharacterImage").GetComponent<UISprite>().spriteName = exGirlData.fileName + "_a"; }
+                else if (exGirlData.limitOverLevel == 2) { Find("Scroll/ExChara" + i + "/CharacterImage").GetComponent<UISprite>().spriteName = exGirlData.fileName + "_a"; } 
+                else { Find("Scroll/ExChara" + i + "/CharacterImage").GetComponent<UISprite>().spriteName = exGirlData.fileName + "_a"; }
                 // An unowned character shows the aura of its current limit-over level; an owned
                 // one below level 2 shows the next level's aura, and at level 2 the current one.
-                if (eXgirlData.level == 0) { Find("Scroll/ExChara" + i + "/Aura").GetComponent<UISprite>().spriteName = eXgirlData.uniqueName + "_aura_" + eXgirlData.limitOverLevel; }
-                else if (eXgirlData.limitOverLevel == 2) { Find("Scroll/ExChara" + i + "/Aura").GetComponent<UISprite>().spriteName = eXgirlData.uniqueName + "_aura_" + eXgirlData.limitOverLevel; } 
-                else { Find("Scroll/ExChara" + i + "/Aura").GetComponent<UISprite>().spriteName = eXgirlData.uniqueName +  "_aura_" + (eXgirlData.limitOverLevel + 1); }
-                Find("Scroll/ExChara" + i + "/CharacterName").GetComponent<UISprite>().spriteName = "exCharaName_" + eXgirlData.uniqueName + "_" + (eXgirlData.limitOverLevel + 1);
+                if (exGirlData.level == 0) { Find("Scroll/ExChara" + i + "/Aura").GetComponent<UISprite>().spriteName = exGirlData.uniqueName + "_aura_" + exGirlData.limitOverLevel; }
+                else if (exGirlData.limitOverLevel == 2) { Find("Scroll/ExChara" + i + "/Aura").GetComponent<UISprite>().spriteName = exGirlData.uniqueName + "_aura_" + exGirlData.limitOverLevel; } 
+                else { Find("Scroll/ExChara" + i + "/Aura").GetComponent<UISprite>().spriteName = exGirlData.uniqueName +  "_aura_" + (exGirlData.limitOverLevel + 1); }
+                Find("Scroll/ExChara" + i + "/CharacterName").GetComponent<UISprite>().spriteName = "exCharaName_" + exGirlData.uniqueName + "_" + (exGirlData.limitOverLevel + 1);
                 // Unowned characters show their base price and owned ones the price of the next
                 // limit-over level; at limit-over level 2 the button is hidden.
-                if (eXgirlData.level == 0) { Find("Scroll/ExChara" + i + "/BuyButton/Label").GetComponent<UILabel>().text = "" + eXgirlData.exStonePrice; }
-                else if (eXgirlData.limitOverLevel == 2) { Hide("Scroll/ExChara" + i + "/BuyButton"); }
-                else { Find("Scroll/ExChara" + i + "/BuyButton/Label").GetComponent<UILabel>().text = "" + GirlSetting.GetGirlSettingBase(eXgirlData.id, (eXgirlData.limitOverLevel + 1)).exStonePrice; }
+                if (exGirlData.level == 0) { Find("Scroll/ExChara" + i + "/BuyButton/Label").GetComponent<UILabel>().text = "" + exGirlData.exStonePrice; }
+                else if (exGirlData.limitOverLevel == 2) { Hide("Scroll/ExChara" + i + "/BuyButton"); }
+                else { Find("Scroll/ExChara" + i + "/BuyButton/Label").GetComponent<UILabel>().text = "" + GirlSetting.GetGirlSettingBase(exGirlData.id, (exGirlData.limitOverLevel + 1)).exStonePrice; }
                 // Slot 5 alone shows the double-strength description text.
                 if (i != 5) { Find("Scroll/ExChara" + i + "/Text").GetComponent<UILabel>().text = "通常キャラ全員分の攻撃力"; }
                 else { Find("Scroll/ExChara" + i + "/Text").GetComponent<UILabel>().text = "通常キャラ全員分の攻撃力×2倍"; }
-                if (eXgirlData.level == 0) { Find("Scroll/ExChara" + i + "/Attack").GetComponent<UILabel>().text = "現在：未購入"; }
-                else if (eXgirlData.limitOverLevel == 0) { Find("Scroll/ExChara" + i + "/Attack").GetComponent<UILabel>().text = "現在：" + eXgirlData.exAttackMagnification + " → " + GirlSetting.GetGirlSettingBase(eXgirlData.id, (eXgirlData.limitOverLevel + 1)).exAttackMagnification + "倍"; }
-                else if (eXgirlData.limitOverLevel == 1) { Find("Scroll/ExChara" + i + "/Attack").GetComponent<UILabel>().text = "現在：" + eXgirlData.exAttackMagnification + " → " + GirlSetting.GetGirlSettingBase(eXgirlData.id, (eXgirlData.limitOverLevel + 1)).exAttackMagnification + "倍"; }
-                else if (eXgirlData.limitOverLevel == 2) { Find("Scroll/ExChara" + i + "/Attack").GetComponent<UILabel>().text = "現在：" + eXgirlData.exAttackMagnification + "倍"; }
+                if (exGirlData.level == 0) { Find("Scroll/ExChara" + i + "/Attack").GetComponent<UILabel>().text = "現在：未購入"; }
+                else if (exGirlData.limitOverLevel == 0) { Find("Scroll/ExChara" + i + "/Attack").GetComponent<UILabel>().text = "現在：" + exGirlData.exAttackMagnification + " → " + GirlSetting.GetGirlSettingBase(exGirlData.id, (exGirlData.limitOverLevel + 1)).exAttackMagnification + "倍"; }
+                else if (exGirlData.limitOverLevel == 1) { Find("Scroll/ExChara" + i + "/Attack").GetComponent<UILabel>().text = "現在：" + exGirlData.exAttackMagnification + " → " + GirlSetting.GetGirlSettingBase(exGirlData.id, (exGirlData.limitOverLevel + 1)).exAttackMagnification + "倍"; }
+                else if (exGirlData.limitOverLevel == 2) { Find("Scroll/ExChara" + i + "/Attack").GetComponent<UILabel>().text = "現在：" + exGirlData.exAttackMagnification + "倍"; }
             }
             // The level is the auto-attack time in half-hour steps, for example 5400 seconds gives
             // 3.
@@ -259,10 +259,10 @@ namespace ShopScene {
                     // Each purchase is applied only in the success callback, after the stones are
                     // spent; on failure only the error popup is shown.
                     GentlemanStone.UseStone(buyingItemPrice, "BuyExChara" + buyingItemNumber, () => {
-                        var eXgirlData = GirlSetting.GetRealGirlData(buyingItemNumber);
+                        var exGirlData = GirlSetting.GetRealGirlData(buyingItemNumber);
                         // A character with level 0 is bought new; otherwise the purchase raises
                         // its limit-over level.
-                        if (eXgirlData.level == 0) { UserData.BuyNewGirl(buyingItemNumber);  Sound.BuyExCharacter(); } 
+                        if (exGirlData.level == 0) { UserData.BuyNewGirl(buyingItemNumber);  Sound.BuyExCharacter(); } 
                         else { UserData.SetGirlLimitOver(buyingItemNumber); Sound.ExCharacterLimitOver(); }
                         BattleMemberController.ReloadAllGirlData();
                         SetListImages();

@@ -120,7 +120,7 @@ namespace TopScene
 
 			ClickEvent.SetOnClickEvent(Find("Scroll/PowerUp_Kakunin"), () =>
 			 {
-				LibraryScene.LibraryScript.viewIngPage = "ranking";
+				LibraryScene.LibraryScript.viewingPage = "ranking";
 				SceneControl.ChangeSceneWithBlackOut("LibraryScene", "Library");
 			}, UIButtonMessage.Trigger.OnClick);
 
@@ -610,12 +610,12 @@ namespace TopScene
 		/// <summary>
 		/// Sets the single image of the list.
 		/// </summary>
-		/// <param name="girlNumber">Girl number.</param>
-		private void SetSingleListImage(int girlNumber)
+		/// <param name="listNumber">List number.</param>
+		private void SetSingleListImage(int listNumber)
 		{
 			// Refreshes one row after a level-up without re-sorting. The cache entry is replaced
 			// with fresh data for the girl this row shows.
-			var i = girlNumber;
+			var i = listNumber;
 			var data = GirlSetting.GetRealGirlData(girlDataCache[i].id);
 			girlDataCache[i] = data;
 

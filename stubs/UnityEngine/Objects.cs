@@ -79,7 +79,7 @@ namespace UnityEngine {
 			clone.active = active;
 			clone.layer = layer;
 			clone.components.Clear ();
-			foreach (Component c in components) { clone.Attach (c.CloneFor ()); }
+			foreach (Component c in components) { clone.Attach (c.Clone ()); }
 			foreach (Transform child in transform.children) { child.gameObject.CloneTree ().transform.parent = clone.transform; }
 			return clone;
 		}
@@ -99,15 +99,15 @@ namespace UnityEngine {
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
 
-		internal virtual Component CloneFor () { return (Component)MemberwiseClone (); }
+		internal virtual Component Clone () { return (Component)MemberwiseClone (); }
 	}
 
 	public class Behaviour : Component { }
 
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
-		internal override Component CloneFor () {
-			MonoBehaviour clone = (MonoBehaviour)base.CloneFor ();
+		internal override Component Clone () {
+			MonoBehaviour clone = (MonoBehaviour)base.Clone ();
 			clone.started = false;
 			return clone;
 		}
@@ -157,8 +157,8 @@ namespace UnityEngine {
 			eulerAngles = new Vector3 (eulerAngles.x + x, eulerAngles.y + y, eulerAngles.z + z);
 		}
 
-		internal override Component CloneFor () {
-			Transform clone = (Transform)base.CloneFor ();
+		internal override Component Clone () {
+			Transform clone = (Transform)base.Clone ();
 			clone.children = new List<Transform> ();
 			clone.parentTransform = null;
 			return clone;
