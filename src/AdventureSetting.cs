@@ -149,7 +149,7 @@ public class AdventureSetting
 		readData.timeString = set.timeString;
 
 		// *** 獲得ゴールド計算 *** //
-		readData.getGold = BattleMemberController.GetTotalPPS () * set.getGoldMagnification * (BigInteger)3600;
+		readData.getGold = BattleMemberController.GetTotalPPS () * set.getGoldMagnification * 3600;
 		
 		// *** 素材取得計算 *** //
 		List<StageSetting.treasureSetting[]> materialArray = new List<StageSetting.treasureSetting[]>();
@@ -189,7 +189,7 @@ public class AdventureSetting
 		// 4時間の場合、1/4にする。
 		if (adventure_id == AdventureSetting.adventureId.hour4) {
 			// Integer division, so the remainder is dropped. 144001 becomes 36000.
-			readData.getGold = readData.getGold / (BigInteger)4;
+			readData.getGold = readData.getGold / 4;
 		}
 		
 		List<StageSetting.treasureSetting> treasures = new List<StageSetting.treasureSetting> ();

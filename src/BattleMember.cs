@@ -89,13 +89,13 @@ public class BattleMember{
         return realGirlData.exCharacter;
     }
     public void SetExCharacterAttack(BigInteger basePPS){
-        realGirlData.attackPerSecond = basePPS * (BigInteger)realGirlData.exAttackMagnification;
+        realGirlData.attackPerSecond = basePPS * realGirlData.exAttackMagnification;
 
         // Cycle in tenths, cut down to a whole number: 1.55 s gives 15.
-        BigInteger bigAtackCycle = (BigInteger)(int)(realGirlData.attackCycle * 10.0f);
+        BigInteger bigAtackCycle = (int)(realGirlData.attackCycle * 10.0f);
         // Damage per cycle, with the division done last so integer math keeps the digits. Example:
         // attackPerSecond 200 and cycle 1.5 give 200 * 10 * 15 / 100 = 300.
-        realGirlData.realAttack = (BigInteger)realGirlData.attackPerSecond * (BigInteger)10 * bigAtackCycle / (BigInteger)100;
+        realGirlData.realAttack = realGirlData.attackPerSecond * 10 * bigAtackCycle / 100;
     }
 
     public void SetSpriteStudioImage(bool force = false){
@@ -400,7 +400,7 @@ public class BattleMember{
             }else{
                 // Tap damage is attackPerSecond times UserData.GetDoubleTapEffect(), not
                 // realAttack.
-                DamageEffect(realGirlData.attackPerSecond * (BigInteger)UserData.GetDoubleTapEffect());
+                DamageEffect(realGirlData.attackPerSecond * UserData.GetDoubleTapEffect());
                 tapAttackStock--;
                 // When the last stock is used, leave tap mode, go back to the wait animation and
                 // give back the slot, unless the normal effect still runs and gives it back at its end.

@@ -114,14 +114,14 @@ public class Counter {
 		ScottGarland.BigInteger sabun = afterCounterAnimation - beforCounterAnimation;
 		// Progress is taken as a whole percent (0–100) and applied in integers, 100*p/10000 = p%.
 		// Example: diff 500, 0.5 s left of 2.0 → p=75 → shows before+375.
-		ScottGarland.BigInteger tuika = sabun * (ScottGarland.BigInteger)100 * (ScottGarland.BigInteger)(int)( ( counterAnimationTimeBase - counterAnimationTime ) / counterAnimationTimeBase * 100.0f );
-		tuika /= (ScottGarland.BigInteger)10000;
+		ScottGarland.BigInteger tuika = sabun * 100 * (int)( ( counterAnimationTimeBase - counterAnimationTime ) / counterAnimationTimeBase * 100.0f );
+		tuika /= 10000;
 
 		ScottGarland.BigInteger toLabel = beforCounterAnimation + tuika;
 
 		// Spending can push the start value below zero, so the displayed value is clamped at 0.
-		if( toLabel < (ScottGarland.BigInteger)0 ) {
-			toLabel = (ScottGarland.BigInteger)0;
+		if( toLabel < 0 ) {
+			toLabel = 0;
 		}
 
 		GO.transform.Find( "Total").GetComponent<UILabel>().text = BigIntNumberFormat(toLabel, 0 );
@@ -202,8 +202,8 @@ public class Counter {
 		beforCounterAnimation -= usePoint;
 		totalPoint -= usePoint;
 
-		if( totalPoint < (ScottGarland.BigInteger)0 ) {
-			totalPoint = (ScottGarland.BigInteger)0;
+		if( totalPoint < 0 ) {
+			totalPoint = 0;
 		}
 
 		// 即保存
@@ -470,7 +470,7 @@ public class Counter {
 				damageLogSecond[i+1] = damageLogSecond[i];
 			}
 
-			damageLogSecond[0] = (ScottGarland.BigInteger)0;
+			damageLogSecond[0] = 0;
 		}
 
 		damageLogCheckTime = _nowTime;
@@ -538,6 +538,6 @@ public class Counter {
 	}
 
 	public static void Debug_ResetAll() {
-		totalPoint = (ScottGarland.BigInteger)0;
+		totalPoint = 0;
 	}
 }

@@ -67,7 +67,7 @@ public partial class DornetroListView {
 		viewColumnObjects = new List<GameObject>();
 		// One row more than fits, so a partly scrolled view has no gap. Height 300 with 100-high
 		// rows gives 4 rows.
-		var n = (int)System.Math.Ceiling((double)(rect.height / columnHeight)) + 1;
+		var n = (int)System.Math.Ceiling(rect.height / columnHeight) + 1;
 
 		// Centre of the top row in panel space: the top edge minus half a row.
 		baseY = (rect.height / 2) - (columnHeight / 2);
@@ -240,7 +240,7 @@ public partial class DornetroListView {
 			}
 			// Fling speed is the average of the last 5 frame deltas. Deltas of 10, 10, 10, 0 and 0
 			// give 6 per frame.
-			momentum_y /= (float)momentumAverageNums;
+			momentum_y /= momentumAverageNums;
 		}
 		
 		if(momentum_y != 0)

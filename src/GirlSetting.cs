@@ -142,7 +142,7 @@ public partial class GirlSetting
 		realGirlData.fileName		= girlSettingBase.uniqueName + "_" + string.Format("{0:D2}", realGirlData.equipIndex);
 		// attackCycle is scaled by 10 and truncated to an int, so 1.25 becomes 12 and only one
 		// decimal place counts.
-		var attackCycle				= new BigInteger((long)(int)(girlSettingBase.attackCycle * 10));
+		var attackCycle				= new BigInteger((int)(girlSettingBase.attackCycle * 10));
 		// Per-hit damage is attack per second times cycle seconds: (aps * 10 * cycle*10) / 100.
 		// With aps 200 and cycle 1.5 this gives 200*10*15/100 = 300.
 		realGirlData.realAttack		= realGirlData.attackPerSecond * 10 * attackCycle / 100;

@@ -102,7 +102,7 @@ public partial class RaidBossSetting
                     // The old-rank API returns status as a number. Statuses 40, 41 and 42 mean the
                     // player is unranked, and weeklyData is not read for them. The campaign fields
                     // stay at their defaults, and that is what gets cached.
-                    if (((long)result["status"]) == 40 || ((long)result["status"]) == ((long)41) || ((long)result["status"]) == ((long)42))
+                    if (((long)result["status"]) == 40 || ((long)result["status"]) == 41 || ((long)result["status"]) == 42)
                     {
                         // 順位外
                         selfRankingData.rank = 0;
@@ -297,25 +297,25 @@ public partial class RaidBossSetting
             RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[1] = UserData.GetRaidBossStatusInt("item1Level");
             RaidBossBattleScene.RaidBossBattleScript.effectSetting.girlsDamage = ppsTotal * 1000 * itemEffective[1][UserData.GetRaidBossStatusInt("item1Level")];
 
-            damageTotal += ppsTotal * (BigInteger)itemEffective[3][UserData.GetRaidBossStatusInt("item3Level")];
-            RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[3] = ppsTotal * (BigInteger)itemEffective[3][UserData.GetRaidBossStatusInt("item3Level")];
+            damageTotal += ppsTotal * itemEffective[3][UserData.GetRaidBossStatusInt("item3Level")];
+            RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[3] = ppsTotal * itemEffective[3][UserData.GetRaidBossStatusInt("item3Level")];
 
             // Items 4 to 6 belong to the other boss. Against the Dragon, any owned level adds a
             // flat ppsTotal * 100 each.
             if (UserData.GetRaidBossStatusInt("item4Level") != 0)
             {
-                damageTotal += ppsTotal * (BigInteger)(100);
-                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[4] = ppsTotal * (BigInteger)(100);
+                damageTotal += ppsTotal * 100;
+                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[4] = ppsTotal * 100;
             }
             if (UserData.GetRaidBossStatusInt("item5Level") != 0)
             {
-                damageTotal += ppsTotal * (BigInteger)(100);
-                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[5] = ppsTotal * (BigInteger)(100);
+                damageTotal += ppsTotal * 100;
+                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[5] = ppsTotal * 100;
             }
             if (UserData.GetRaidBossStatusInt("item6Level") != 0)
             {
-                damageTotal += ppsTotal * (BigInteger)(100);
-                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[6] = ppsTotal * (BigInteger)(100);
+                damageTotal += ppsTotal * 100;
+                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[6] = ppsTotal * 100;
             }
         }
         else
@@ -344,29 +344,29 @@ public partial class RaidBossSetting
             RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[5] = ((tempBossHp * itemEffective[5][UserData.GetRaidBossStatusInt("item5Level")])) / 100;
 
             // PPSをかけるダメージ量
-            damageTotal += ppsTotal * (BigInteger)(1000) * itemEffective[4][UserData.GetRaidBossStatusInt("item4Level")];
+            damageTotal += ppsTotal * 1000 * itemEffective[4][UserData.GetRaidBossStatusInt("item4Level")];
             RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[4] = UserData.GetRaidBossStatusInt("item4Level");
-            RaidBossBattleScene.RaidBossBattleScript.effectSetting.girlsDamage = ppsTotal * (BigInteger)(1000) * itemEffective[4][UserData.GetRaidBossStatusInt("item4Level")];
+            RaidBossBattleScene.RaidBossBattleScript.effectSetting.girlsDamage = ppsTotal * 1000 * itemEffective[4][UserData.GetRaidBossStatusInt("item4Level")];
 
-            damageTotal += ppsTotal * (BigInteger)itemEffective[6][UserData.GetRaidBossStatusInt("item6Level")];
-            RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[6] = ppsTotal * (BigInteger)itemEffective[6][UserData.GetRaidBossStatusInt("item6Level")];
+            damageTotal += ppsTotal * itemEffective[6][UserData.GetRaidBossStatusInt("item6Level")];
+            RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[6] = ppsTotal * itemEffective[6][UserData.GetRaidBossStatusInt("item6Level")];
 
             // Items 1 to 3 belong to the Dragon. Against this boss, any owned level adds a flat
             // ppsTotal * 100 each.
             if (UserData.GetRaidBossStatusInt("item1Level") != 0)
             {
-                damageTotal += ppsTotal * (BigInteger)(100);
-                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[1] = ppsTotal * (BigInteger)(100);
+                damageTotal += ppsTotal * 100;
+                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[1] = ppsTotal * 100;
             }
             if (UserData.GetRaidBossStatusInt("item2Level") != 0)
             {
-                damageTotal += ppsTotal * (BigInteger)(100);
-                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[2] = ppsTotal * (BigInteger)(100);
+                damageTotal += ppsTotal * 100;
+                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[2] = ppsTotal * 100;
             }
             if (UserData.GetRaidBossStatusInt("item3Level") != 0)
             {
-                damageTotal += ppsTotal * (BigInteger)(100);
-                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[3] = ppsTotal * (BigInteger)(100);
+                damageTotal += ppsTotal * 100;
+                RaidBossBattleScene.RaidBossBattleScript.effectSetting.bombDamage[3] = ppsTotal * 100;
             }
         }
 

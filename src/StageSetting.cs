@@ -1687,7 +1687,7 @@ public class StageSetting {
 		// has 35000 HP.
 		for (int i = 0; i < enemyCount; i++) {
 			BigInteger zakoHp = BattleMemberController.GetTotalPPS ()
-				* (BigInteger)zakoHpSecond [i % zakoLength];
+				* zakoHpSecond [i % zakoLength];
 			// enemyOrder has 30 entries, each from 0 to 9, and it selects among the ten images of
 			// the stage. Any stage reached here with enemies must have at least ten entries in
 			// enemyImageFile. Past 30 enemies the order repeats.
@@ -1715,17 +1715,17 @@ public class StageSetting {
 
 		// A zero or negative remainder is skipped. This keeps the boss HP from falling under
 		// minBossHp.
-		if (stageHp > (BigInteger)0) {
+		if (stageHp > 0) {
 			result.enemy [enemyCount].hp += stageHp;
 		}
 
 		//bonus
 		if (repeatCount == 0) {
 			result.enemy [enemyCount].hp += BattleMemberController.GetTotalPPS ()
-				* (BigInteger)targetStage.bonusBossHPByPPS;
+				* targetStage.bonusBossHPByPPS;
 		} else {
 			result.enemy [enemyCount].hp += BattleMemberController.GetTotalPPS ()
-				* (BigInteger)targetStage.bonusBossHPByPPS2;
+				* targetStage.bonusBossHPByPPS2;
 		}
 
 		// The reward arrays are shared with the table, not copied. Code that changes a returned

@@ -283,7 +283,7 @@ public class UserData
 			val = userStatusInt ["autoAttackTime"];
 		
 		BigInteger totalPPS = BattleMemberController.GetTotalPPS();
-		BigInteger Point = totalPPS * (BigInteger)val;
+		BigInteger Point = totalPPS * val;
 		
 		if (Point.ToString ().Length >= 72) {
 			//BigIntegerの最大値72桁にしておく
@@ -678,7 +678,7 @@ public class UserData
 		userStatusBool["kakusanTreasure"] = true;
 		BigInteger kakusanGold = GetKakusanBoostGold ();
 		// One hour of the current points per second. With PPS 10 this adds 36000.
-		BigInteger kakusanOneHourGold = BattleMemberController.GetTotalPPS () * (BigInteger)(60 * 60); //PPH　つまり１時間分のポイント
+		BigInteger kakusanOneHourGold = BattleMemberController.GetTotalPPS () * (60 * 60); //PPH　つまり１時間分のポイント
 		userStatusString["kakusanGold"] = (kakusanGold + kakusanOneHourGold).ToString ();
 	}
 	
@@ -900,7 +900,7 @@ public class UserData
 		boosterEffective [girlId] += upPoint;
 		if (boosterEffective [girlId] > 1000000000) {
 			boosterEffective [girlId] = 1000000000;
-			Counter.AddTotalPoint (BattleMemberController.GetTotalPPS () * (BigInteger)1093);
+			Counter.AddTotalPoint (BattleMemberController.GetTotalPPS () * 1093);
 		}
 	}
 	
@@ -1280,7 +1280,7 @@ public class UserData
 	{
 		switch (prizeData.type) {
 		case RaidBoss.RaidBossPrizeType.Gold://ゴールド報酬
-			Counter.AddTotalPoint (BattleMemberController.GetTotalPPS () * (BigInteger)prizeData.goldSecond);
+			Counter.AddTotalPoint (BattleMemberController.GetTotalPPS () * prizeData.goldSecond);
 			break;
 		case RaidBoss.RaidBossPrizeType.Booster://ブースター報酬
 			AddBoosterEffective (prizeData.boosterTarget, prizeData.boosterEffective);

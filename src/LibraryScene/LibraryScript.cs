@@ -149,7 +149,7 @@ public LibraryScript(string layoutName):base(layoutName){}
 		// Stage i's cleared overlay shows when i is at most the cleared stage id. With a cleared
 		// id of 5, Map_Clear1 to Map_Clear5 show and 6 to 29 stay hidden.
 		for(int i=1;i<=29;i++){
-			Find("Map/Map_Clear"+i).SetActive(i<=(int)(clearImageId));
+			Find("Map/Map_Clear"+i).SetActive(i<=clearImageId);
 		}
 		Show("LeftColumn/Map_n","LeftColumn/Boss","LeftColumn/Log","LeftColumn/Monster","LeftColumn/Ranking");	
 		Hide("LeftColumn/Map","LeftColumn/Boss_n","LeftColumn/Log_n","LeftColumn/Monster_n","LeftColumn/Ranking_n");	
@@ -335,7 +335,7 @@ public LibraryScript(string layoutName):base(layoutName){}
 		// below always finds an entry above the starting value of 0.
 		for(int i=0;i<=GirlSetting.GirlId.maxId;i++){
 			BigInteger tmpPoint=UserData.GetGirlTotalDamage(i);
-			if(tmpPoint==(BigInteger)0) continue;
+			if(tmpPoint==0) continue;
 			rankingList[i]=tmpPoint;
 		}
 		// With no earnings at all, nothing is redrawn and rows from an earlier draw stay as they
@@ -440,7 +440,7 @@ public LibraryScript(string layoutName):base(layoutName){}
 			// Each bar shows its day's share of the best day in whole percent, through integer
 			// division. A day of 450 against a best of 900 gives 50, then scale 0.5. When every
 			// day is 0, all bars are 0 instead of dividing by zero.
-			BigInteger percent=(maxPoint==(BigInteger)0)?new BigInteger("0"):lastData[i]*100/maxPoint;
+			BigInteger percent=(maxPoint==0)?new BigInteger("0"):lastData[i]*100/maxPoint;
 			float f=float.Parse(percent.ToString());
 			f=f/100;
 			Find("Log/ItemList/List_"+i+"/Meter").transform.localScale=new Vector3(f,1,1);

@@ -51,7 +51,7 @@ namespace RaidBossScene
 			
 			// The boss name and section use bossType, while the icon uses currentCampaignId; type
 			// 0 is the dragon, any other value the slime.
-			if( (int)RaidBossSetting.bossType==0 ){
+			if( RaidBossSetting.bossType==RaidBossSetting.BossType.Dragon ){
 				Find("Scroll/BossTitle").GetComponent<UILabel>().text = "現在のレイドボス：ドラゴン";
 				Show(new string[]{"Scroll/Dragon"});
 				Hide(new string[]{"Scroll/Slime"});				

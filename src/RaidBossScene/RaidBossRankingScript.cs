@@ -165,7 +165,7 @@ namespace RaidBossScene
             // icon.
             if (selfRankingData.campaignId != 0 && rankingData.Length != 0)
             {
-                ((GameObject)Control.layouts["RaidBossRanking"].transform.Find("Scroll/Data/BossIcon").gameObject).GetComponent<UISprite>().spriteName = "BossIcon" + RaidBossSetting.GetBossTypeByCampaignId(selfRankingData.campaignId);
+                Control.layouts["RaidBossRanking"].transform.Find("Scroll/Data/BossIcon").gameObject.GetComponent<UISprite>().spriteName = "BossIcon" + RaidBossSetting.GetBossTypeByCampaignId(selfRankingData.campaignId);
                 string text = "出現期間：";
                 // Unix epoch shifted by 9 hours, so the seconds are shown as a UTC+9 clock time;
                 // the label always states 6:00 as the closing hour, whatever the end time's hour
@@ -222,7 +222,7 @@ namespace RaidBossScene
             // ListBase is a template kept hidden; rows are clones named list_1, list_2 and so on,
             // made once and reused on later loads.
             GameObject ranking_base = Control.layouts["RaidBossRanking"].transform.Find("Scroll/Ranking/ListBase").gameObject;
-            ((GameObject)ranking_base).SetActive(false);
+            ranking_base.SetActive(false);
             // All old rows are hidden first, so a shorter list leaves no rows from a longer
             // earlier one.
             Control.SetChildrenActive(Control.layouts["RaidBossRanking"].transform.Find("Scroll/Ranking/List").gameObject, false);
