@@ -430,10 +430,9 @@ public class Counter {
 		}
 				
 
-		int _lv = num.Length;
 		int _cnt 	= 0;
 		int _colorCnt	= 0;
-		for( int i = _lv ; i >= 1 ; i-- ) {
+		for( int i = num.Length ; i >= 1 ; i-- ) {
 			_cnt ++;
 			
 			if( _cnt % 6 == 1 && _cnt != 1) {

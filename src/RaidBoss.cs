@@ -124,10 +124,9 @@ public class RaidBoss {
 
         // リアルボスリクエストリスト
         foreach (RaidBossInformationBase boss in RaidBossSetting.requestBossInformation) {
-            RaidBossInformationBase b = boss;
-            b.restTime = b.finishTime - Utils.GetUnixTime_JP();
-            b.bossHpPercent = GetHpPercent(b.bossHp, b.bossMaxHp);
-            returnList.Add(b);
+            boss.restTime = boss.finishTime - Utils.GetUnixTime_JP();
+            boss.bossHpPercent = GetHpPercent(boss.bossHp, boss.bossMaxHp);
+            returnList.Add(boss);
         }
 
         return returnList.ToArray();

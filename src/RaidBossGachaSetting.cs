@@ -1248,8 +1248,6 @@ public class RaidBossGachaSetting
 			return null;
 		}
 		
-		RaidBossPrizeSettingBase result;
-		
 		// Random.Range with int arguments excludes the upper bound, so this draws 1..sum
 		// inclusive; starting at 1 keeps an entry with odds 0 from ever being picked, since
 		// subtracting 0 cannot bring a positive value to 0 or below.
@@ -1267,8 +1265,6 @@ public class RaidBossGachaSetting
 				break;
 			}
 		}
-		result = gachaTable[resultIndex];
-		
-		return result;
+		return gachaTable[resultIndex];
 	}	
 }

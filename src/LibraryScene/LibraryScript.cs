@@ -409,8 +409,7 @@ public LibraryScript(string layoutName):base(layoutName){}
 		float lastPosY=0f;
 		// Index 0 is today and index 30 is thirty days back. Each day's log is looked up by its
 		// local date as yyyyMMdd.
-		for(int j=0;j<=30;j++){
-			int i=j;
+		for(int i=0;i<=30;i++){
 			GameObject newLog;
 			if(com.dornetro.unityLibraries.LS.Control.layouts["Library"].transform.Find("Log/ItemList/List_"+i)==null){
 				newLog=UnityEngine.Object.Instantiate(ItemListBase) as GameObject;
@@ -555,8 +554,7 @@ public LibraryScript(string layoutName):base(layoutName){}
 	public   void EventNextLine(){
 		com.dornetro.unityLibraries.LS.AdManager adScript=com.dornetro.unityLibraries.LS.AdManager.GetInstance();
 		adScript.HideAll();
-		EventSetting.EventSettingBase e=new EventSetting.EventSettingBase();
-		e=EventSetting.eventSetting[eventNumber];
+		EventSetting.EventSettingBase e=EventSetting.eventSetting[eventNumber];
 		// The click after the last line closes the story.
 		if(e.talk.Length<=eventLine){
 			TalkEnd();

@@ -83,8 +83,7 @@ namespace RaidBossScene
 			float itemListEndPosition = 0f;
 			int i=0;
 			// Rows are laid out in the order returned by SortHelperByDamage.
-			RaidBoss.HelperBase[] helepers = RaidBoss.SortHelperByDamage(bossData.helper);
-			foreach (RaidBoss.HelperBase helper in helepers) {
+			foreach (RaidBoss.HelperBase helper in RaidBoss.SortHelperByDamage(bossData.helper)) {
 				i++;
 
 				UnityEngine.GameObject helperList;

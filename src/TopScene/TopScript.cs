@@ -1181,8 +1181,8 @@ namespace TopScene
             if (!UserData.GetOffAdFlag())
             {
                 //IMobileSDKAdsに登録されているアイコンを全て非表示
-                AdManager adManager2 = AdManager.GetInstance();
-                adManager2.HideAll();
+                AdManager adManager = AdManager.GetInstance();
+                adManager.HideAll();
             }
 
             AnimUtils.AddTweenTask("battleStartAnimation", Easing.Linear, Time.time, 0.5f, 0f, 1f, (r) =>
