@@ -237,7 +237,7 @@ public partial class GirlSetting
 		realGirlData.sort				= girlSettingBase.sort;
 		// Event swaps replace the id's display, name and effect with another character and
 		// multiply its power. They run last so they override fields copied from girlSettingBase.
-		if (UserData.RaidBossBonus["surapr"] && girlId == 14)
+		if (UserData.RaidBossBonus["surapr"] && girlId == GirlId.Lightsaber01)
 		{
 			realGirlData.fileName		= "surapr_03";
 			realGirlData.uniqueName		= "surapr";
@@ -250,7 +250,7 @@ public partial class GirlSetting
 			realGirlData.attackEffectName= "beron";
 			realGirlData.auraNumber		= 1;
 		}
-		if (UserData.RaidBossBonus["dragonpri"] && girlId == 12)
+		if (UserData.RaidBossBonus["dragonpri"] && girlId == GirlId.KnightSpade01)
 		{
 			realGirlData.fileName		= "dragonpri_03";
 			realGirlData.uniqueName		= "dragonpri";
@@ -261,7 +261,7 @@ public partial class GirlSetting
 			realGirlData.attackEffectName= "fire4";
 			realGirlData.auraNumber		= 1;
 		}
-		if (UserData.RaidBossBonus["kyouka_su"] && girlId == 11)
+		if (UserData.RaidBossBonus["kyouka_su"] && girlId == GirlId.KnightDia01)
 		{
 			realGirlData.fileName		= "kyouka_su_03";
 			realGirlData.uniqueName		= "kyouka_su";
@@ -272,7 +272,7 @@ public partial class GirlSetting
 			realGirlData.attackEffectName= "kyouka_su";
 			realGirlData.auraNumber		= 1;
 		}
-		if (UserData.RaidBossBonus["minami_su"] && girlId == 7)
+		if (UserData.RaidBossBonus["minami_su"] && girlId == GirlId.Magician01)
 		{
 			realGirlData.fileName		= "minami_su_03";
 			realGirlData.uniqueName		= "minami_su";
@@ -283,7 +283,7 @@ public partial class GirlSetting
 			realGirlData.attackEffectName= "enomoto_su";
 			realGirlData.auraNumber		= 1;
 		}
-		if (UserData.RaidBossBonus["alice"] && girlId == 3)
+		if (UserData.RaidBossBonus["alice"] && girlId == GirlId.KnightHeart01)
 		{
 			realGirlData.fileName		= "alice01_03";
 			realGirlData.uniqueName		= "alice01";
@@ -294,7 +294,7 @@ public partial class GirlSetting
 			realGirlData.attackEffectName= "bazooka01";
 			realGirlData.auraNumber		= 1;
 		}
-		if (UserData.RaidBossBonus["darkalice"] && girlId == 4)
+		if (UserData.RaidBossBonus["darkalice"] && girlId == GirlId.Hammer01)
 		{
 			realGirlData.fileName		= "darkalice_03";
 			realGirlData.uniqueName		= "darkalice";

@@ -1693,7 +1693,7 @@ public class StageSetting {
 			// enemyImageFile. Past 30 enemies the order repeats.
 			result.enemy[i] = new EnemySettingBase()
 			{
-				imageFileName = targetStage.enemyImageFile [enemyOrder [i % 30]],
+				imageFileName = targetStage.enemyImageFile [enemyOrder [i % enemyOrder.Length]],
 				hp = zakoHp
 			};
 		}

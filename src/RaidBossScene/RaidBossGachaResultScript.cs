@@ -132,22 +132,22 @@ namespace RaidBossScene
 						// When a bonus character is unlocked, the icon id is shifted to that
 						// character's sprite; the label name still uses the unshifted
 						// boosterTarget.
-						if( UserData.RaidBossBonus["surapr"] && girlId==14 ){
+						if( UserData.RaidBossBonus["surapr"] && girlId==GirlSetting.GirlId.Lightsaber01 ){
 							girlId+=10;
 						}
-						if( UserData.RaidBossBonus["dragonpri"] && girlId==12 ){
+						if( UserData.RaidBossBonus["dragonpri"] && girlId==GirlSetting.GirlId.KnightSpade01 ){
 							girlId+=11;
 						}
-						if( UserData.RaidBossBonus["kyouka_su"] && girlId==11 ){
+						if( UserData.RaidBossBonus["kyouka_su"] && girlId==GirlSetting.GirlId.KnightDia01 ){
 							girlId+=11;
 						}
-						if( UserData.RaidBossBonus["minami_su"] && girlId==7 ){
+						if( UserData.RaidBossBonus["minami_su"] && girlId==GirlSetting.GirlId.Magician01 ){
 							girlId+=14;
 						}
-						if( UserData.RaidBossBonus["alice"] && girlId==3 ){
+						if( UserData.RaidBossBonus["alice"] && girlId==GirlSetting.GirlId.KnightHeart01 ){
 							girlId+=22;
 						}
-						if( UserData.RaidBossBonus["darkalice"] && girlId==4 ){
+						if( UserData.RaidBossBonus["darkalice"] && girlId==GirlSetting.GirlId.Hammer01 ){
 							girlId+=22;
 						}
 						newPrize.transform.Find("Icon").GetComponent<UISprite>().spriteName = "Icon_girl"+girlId;
